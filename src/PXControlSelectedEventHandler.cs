@@ -1,0 +1,6 @@
+using System;
+
+namespace FormBuilder
+{
+    public delegate void ControlSelectedEventHandler(object sender, EventArgs e);
+}
