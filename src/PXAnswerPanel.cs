@@ -378,7 +378,7 @@ namespace FormBuilder
                     }
                     if (!foundSetting)
                     {
-                        RadioButton selectedRb = Controls.OfType<PXRadioButton>().Cast<PXRadioButton>().OrderBy(pxrb => pxrb.Location.Y).ThenBy(pxrb => pxrb.Location.X).FirstOrDefault() as RadioButton;
+                        PXRadioButton selectedRb = Controls.OfType<PXRadioButton>().Cast<PXRadioButton>().OrderBy(pxrb => pxrb.Location.Y).ThenBy(pxrb => pxrb.Location.X).FirstOrDefault();
                         if (selectedRb != null)
                         {
                             selectedRb.Checked = true;
@@ -402,13 +402,13 @@ namespace FormBuilder
         {
             foreach (PXRadioButton ctrl in Controls.OfType<PXRadioButton>())
             {
-                if (ctrl != sender as RadioButton)
+                if (ctrl.ChildControl != sender)
                 {
-                    (ctrl as RadioButton).Checked = false;
+                    ctrl.Checked = false;
                 }
                 else
                 {
-                    (ctrl as RadioButton).Checked = true;
+                    ctrl.Checked = true;
                 }
             }
         }

@@ -17,7 +17,6 @@ namespace FormBuilder
     public class PXBasePanel : Panel, IPXBasePanel, IXmlSerializable
 	{
         #region Control Selected Event
-        public delegate void ControlSelectedEventHandler(object sender, EventArgs e);
         public event ControlSelectedEventHandler ControlSelected;
         private static List<PXBasePanel> _selectedControls = new List<PXBasePanel>();
         #endregion

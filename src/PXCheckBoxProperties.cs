@@ -73,7 +73,7 @@ namespace FormBuilder
         /// </summary>
         public XImage ControlImage
         {
-            get { return GetControlImage(); }
+            get { return PdfGdi.FromGdiPlusImage(GetControlImage()); }
         }
 
         /// <summary>

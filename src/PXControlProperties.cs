@@ -70,8 +70,8 @@ namespace FormBuilder
         public PXControlProperties()
         {
             Font = new XFont(System.Drawing.FontFamily.GenericSansSerif.Name, 8.25);
-            ForeColor = XColor.FromArgb(System.Drawing.Color.Black);
-            BackColor = XColor.FromArgb(System.Drawing.Color.White);
+            ForeColor = XColor.FromArgb(System.Drawing.Color.Black.ToArgb());
+            BackColor = XColor.FromArgb(System.Drawing.Color.White.ToArgb());
         }
         #endregion
 

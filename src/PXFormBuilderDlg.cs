@@ -18,7 +18,6 @@ using System.Xml.Serialization;
 using PxUtils;
 
 namespace FormBuilder {
-  public delegate void SaveFormEventHandler(object sender, SaveFormEventArgs e);
 
   public partial class PXFormBuilderDlg : Form {                
 

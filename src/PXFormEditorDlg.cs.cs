@@ -50,7 +50,7 @@ namespace FormBuilder
 
             // Set before InitializeComponent so the designer's ApplyResources calls, which follow
             // the thread's UI culture, load texts and images in this culture.
-            Resources.Culture = Utils.GetPPXCultureInfo();
+            Resources.Culture = PxUtils.Utils.GetPPXCultureInfo();
             System.Threading.Thread.CurrentThread.CurrentCulture = Resources.Culture;
             System.Threading.Thread.CurrentThread.CurrentUICulture = Resources.Culture;
 

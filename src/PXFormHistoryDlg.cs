@@ -31,7 +31,7 @@ namespace FormBuilder
 		{
 			// The culture is set before InitializeComponent so that the localized resources it
 			// applies are read in that culture.
-			Resources.Culture = Utils.GetPPXCultureInfo();
+			Resources.Culture = PxUtils.Utils.GetPPXCultureInfo();
 			System.Threading.Thread.CurrentThread.CurrentCulture = Resources.Culture;
 			System.Threading.Thread.CurrentThread.CurrentUICulture = Resources.Culture;
 

@@ -71,8 +71,8 @@ namespace FormBuilder
                 System.Drawing.Graphics IMGD = System.Drawing.Graphics.FromImage(bmpDown);
                 IMGD.DrawImage(img, 0, 0, wDown, hDown);
 
-                this.Image = XImage.FromGdiPlusImage(bmpDown);
-                this.ImageSize = (XSize)bmpDown.Size;
+                this.Image = PdfGdi.FromGdiPlusImage(bmpDown);
+                this.ImageSize = new XSize(bmpDown.Width, bmpDown.Height);
             }
         }
         #endregion

@@ -347,10 +347,10 @@ namespace FormBuilder
                     {
                         Image tmp = new Bitmap(new System.IO.MemoryStream(Convert.FromBase64String(signature.SigBase64)));
 
-                        gfx.DrawImage(XImage.FromGdiPlusImage(tmp), signature.SignatureLocation.X, signature.SignatureLocation.Y, signature.SignatureSize.Width, signature.SignatureSize.Height);
+                        gfx.DrawImage(PdfGdi.FromGdiPlusImage(tmp), signature.SignatureLocation.X, signature.SignatureLocation.Y, signature.SignatureSize.Width, signature.SignatureSize.Height);
                     }
 
-                    gfx.DrawLine(linePen, signature.Line.Origin, signature.Line.End);
+                    gfx.DrawLine(linePen, signature.Line.Origin.ToXPoint(), signature.Line.End.ToXPoint());
                     gfx.DrawString(signature.CustomMessageText, signature.Font, foreBrush, 
                         new XPoint(signature.CustomMessageLocation.X, signature.CustomMessageLocation.Y + signature.CustomMessageSize.Height));
 

@@ -1,6 +1,0 @@
-using System;
-
-namespace FormBuilder
-{
-    public delegate void ControlSelectedEventHandler(object sender, EventArgs e);
-}
