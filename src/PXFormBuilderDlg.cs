@@ -185,7 +185,7 @@ namespace FormBuilder {
 		    if (formXmlString.Length > 0) {
 			    StreamWriter tmpWriter;
 			    tmpWriter = new StreamWriter(Resources.TEMPFILE);
-			    tmpWriter.Write(ProtectData.Encrypt(formXmlString));
+			    tmpWriter.Write(ProtectData.Encrypt(formXmlString, Resources.TEMPPASS));
 			    tmpWriter.Close();
 
 			    // regenerate the Form
@@ -674,7 +674,7 @@ namespace FormBuilder {
 
         StreamReader tmpReader;
         tmpReader = new StreamReader(Resources.TEMPFILE);
-        eventArgs.formXMLString = ProtectData.Decrypt(tmpReader.ReadToEnd());
+        eventArgs.formXMLString = ProtectData.Decrypt(tmpReader.ReadToEnd(), Resources.TEMPPASS);
         tmpReader.Close();
 
         if (formRootPanel != null) {

@@ -132,7 +132,7 @@ namespace FormBuilder
             // Reads the whole temp file, passes it through ProtectData.Decrypt and loads the
             // result with empty IDs, so it opens read-only.
             StreamReader r = new StreamReader(Resources.TEMPFILE);
-            string xmlString = ProtectData.Decrypt(r.ReadToEnd());   
+            string xmlString = ProtectData.Decrypt(r.ReadToEnd(), Resources.TEMPPASS);   
             r.Close();
             LoadForm("", xmlString, "");
         }

@@ -141,7 +141,7 @@ namespace FormBuilder
 		private void toolStripButton1_Click(object sender, EventArgs e)
 		{
 			StreamReader myFile = new StreamReader(Resources.TEMPFILE);
-			string formXml = ProtectData.Decrypt(myFile.ReadToEnd());
+			string formXml = ProtectData.Decrypt(myFile.ReadToEnd(), Resources.TEMPPASS);
 			myFile.Close();
 			LoadHistoryForm("", formXml, "1");
 			LoadHistoryForm("", formXml, "2");

@@ -13,7 +13,10 @@ namespace FormBuilder
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new PXFormBuilderDlg());
+            PXFormBuilderDlg formBuilderDlg = new PXFormBuilderDlg();
+            // An empty form writes the temporary form file that saving and closing read.
+            formBuilderDlg.LoadForm("", true, false);
+            Application.Run(formBuilderDlg);
         }
     }
 }
