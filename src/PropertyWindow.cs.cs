@@ -58,11 +58,13 @@ namespace FormBuilder
 		{
 			controlsList.Items.Clear();
 			object[] items = propertyGrid.SelectedObjects;
-			// Skips selected objects that are not wrappers, adds each wrapped object's type name,
+			// Adds the type name of each selected object (the wrapped one for a wrapper),
 			// then selects the first entry.
-			foreach (SelectedObjectWrapper item in items.OfType<SelectedObjectWrapper>())
+			// Mono's grid hands back the wrapped object itself rather than the wrapper.
+			foreach (object item in items)
 			{
-				controlsList.Items.Add(item.GetSelectedObject.GetType().Name);
+				SelectedObjectWrapper wrapper = item as SelectedObjectWrapper;
+				controlsList.Items.Add((wrapper != null ? wrapper.GetSelectedObject : item).GetType().Name);
 			}
 			
 			controlsList.SelectedIndex = 0;
