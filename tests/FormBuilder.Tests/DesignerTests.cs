@@ -35,7 +35,7 @@ namespace FormBuilder.Tests
             PXBasePanel panel = PlaceFromToolbox(dlg, 20 + 2);
             Assert.IsType<PXQuestionPanel>(panel);
             Ui.Call(dlg, "SaveForm", new object());
-            dlg.Close();
+            Ui.Close(dlg);
 
             Assert.Contains("PXQuestionPanel", saved);
         }
