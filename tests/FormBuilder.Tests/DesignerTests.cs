@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -22,6 +23,21 @@ namespace FormBuilder.Tests
             return root.Controls.OfType<PXBasePanel>().Last();
         }
 
+        /// <summary>
+        /// A form with one text answer, made in the designer and serialized as it saves it.
+        /// </summary>
+        internal static string MakeForm()
+        {
+            PXFormBuilderDlg dlg = new PXFormBuilderDlg();
+            dlg.LoadForm("", true, false);
+            dlg.Show();
+            PlaceFromToolbox(dlg, 20 + 2);
+            string xml = (string)Ui.Call(dlg, "SerializeForm");
+            Ui.Call(dlg, "SaveForm", new object());
+            Ui.Close(dlg);
+            return xml;
+        }
+
         [Fact]
         public void PanelPlacedFromToolboxIsSavedAndHandedBackAtClose()
         {
@@ -38,6 +54,49 @@ namespace FormBuilder.Tests
             Ui.Close(dlg);
 
             Assert.Contains("PXQuestionPanel", saved);
+        }
+    
+        [Fact]
+        public void ToolboxItemDraggedOntoTheSurfaceIsPlaced()
+        {
+            PXFormBuilderDlg dlg = new PXFormBuilderDlg();
+            dlg.LoadForm("", true, false);
+            dlg.Show();
+            Toolbox toolbox = Ui.Field<Toolbox>(dlg, "toolbox1");
+            // Signature: the last of the ten items, below both group headings.
+            Ui.Call(toolbox, "OnMouseDown", Ui.Mouse(40, 20 * 2 + 19 * 9 + 2));
+            PXRootPanel root = Ui.Field<PXRootPanel>(dlg, "formRootPanel");
+            Point screen = root.PointToScreen(new Point(48, 96));
+            DataObject data = new DataObject(toolbox.SelectedItem.TypeInfo);
+            Ui.Call(dlg, "formRootPanel_DragDrop", root,
+                new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.All));
+
+            PXSignatureControl signature = root.Controls.OfType<PXSignatureControl>().Single();
+            Assert.Equal(new Point(48, 96), signature.Location);
+            Ui.Call(dlg, "SaveForm", new object());
+            Ui.Close(dlg);
+        }
+
+        [Fact]
+        public void ExportedFormLoadsBackIntoTheDesignerAndPreview()
+        {
+            string form = MakeForm();
+            string exported = PxUtils.ProtectData.Encrypt(form, Resources.EXPORTPASS);
+
+            PXFormBuilder builder = new PXFormBuilder();
+            builder.LoadEncryptedForm(exported, false);
+            PXFormBuilderDlg dlg = builder.FormBuilderDlg;
+            dlg.Show();
+            PXRootPanel root = Ui.Field<PXRootPanel>(dlg, "formRootPanel");
+            Assert.Single(root.Controls.OfType<PXQuestionPanel>());
+
+            TabControl tabs = Ui.Field<TabControl>(dlg, "tabControl1");
+            tabs.SelectedIndex = 1;
+            PXFormDisplayPanel preview = Assert.IsType<PXFormDisplayPanel>(tabs.SelectedTab.Controls[0]);
+            Assert.Contains("PXQuestionPanel", preview.SerializeForm());
+            tabs.SelectedIndex = 0;
+            Ui.Call(dlg, "SaveForm", new object());
+            Ui.Close(dlg);
         }
     }
 }
