@@ -130,7 +130,8 @@ namespace FormBuilder
             writer.WriteStartElement("Properties");
             foreach (PropertyDescriptor propertyDescriptor in propertyDescriptorCollection)
             {   
-                if (propertyDescriptor.SerializationVisibility == DesignerSerializationVisibility.Visible && propertyDescriptor.ShouldSerializeValue(control))
+                // Location is always written (Mono skips one of 0, 0): XmlToPDF orders controls by it.
+                if (propertyDescriptor.SerializationVisibility == DesignerSerializationVisibility.Visible && (propertyDescriptor.ShouldSerializeValue(control) || propertyDescriptor.Name == "Location"))
                 {
                     try
                     {

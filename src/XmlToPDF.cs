@@ -23,6 +23,7 @@ namespace FormBuilder
 
         public XmlToPDF()
         {
+            PdfGdi.UseSystemFonts();
             pdf = new PdfDocument();
         }
 
