@@ -221,6 +221,10 @@ namespace FormBuilder
         // creates the toolbars buttons
         public void LoadToolStrip(SelectedObjectWrapper sow)
         {
+            // The hosted check and combo boxes are made anew each time: dispose the old ones, as
+            // Mono fails to finalize an undisposed host.
+            foreach (ToolStripControlHost host in ChildControl.Items.OfType<ToolStripControlHost>().ToList())
+                host.Dispose();
             ChildControl.Items.Clear();
 
             if (pin == null)

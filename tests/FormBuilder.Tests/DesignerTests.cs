@@ -1,4 +1,8 @@
 using System.Drawing;
+using System.IO;
+using System.Xml.Linq;
+using PdfSharp.Drawing;
+using PdfSharp.Pdf;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -8,16 +12,16 @@ namespace FormBuilder.Tests
     public class DesignerTests
     {
         // Picks the toolbox entry at y (groups and items are 20 and 19 pixels high) and draws it on
-        // the design surface from (24, 24) to (200, 60), as a user does with the mouse.
-        static PXBasePanel PlaceFromToolbox(PXFormBuilderDlg dlg, int toolboxY)
+        // the design surface from (24, top) to (200, top + 36), as a user does with the mouse.
+        static PXBasePanel PlaceFromToolbox(PXFormBuilderDlg dlg, int toolboxY, int top = 24)
         {
             Toolbox toolbox = Ui.Field<Toolbox>(dlg, "toolbox1");
             Ui.Call(toolbox, "OnMouseDown", Ui.Mouse(40, toolboxY));
             Ui.Call(toolbox, "OnMouseUp", Ui.Mouse(40, toolboxY));
             PXRootPanel root = Ui.Field<PXRootPanel>(dlg, "formRootPanel");
             int before = root.Controls.Count;
-            Ui.Call(dlg, "formRootPanel_MouseDown", root, Ui.Mouse(24, 24));
-            Ui.Call(dlg, "formRootPanel_MouseUp", root, Ui.Mouse(200, 60));
+            Ui.Call(dlg, "formRootPanel_MouseDown", root, Ui.Mouse(24, top));
+            Ui.Call(dlg, "formRootPanel_MouseUp", root, Ui.Mouse(200, top + 36));
             Assert.Null(toolbox.SelectedItem);
             Assert.Equal(before + 1, root.Controls.Count);
             return root.Controls.OfType<PXBasePanel>().Last();
@@ -97,6 +101,36 @@ namespace FormBuilder.Tests
             tabs.SelectedIndex = 0;
             Ui.Call(dlg, "SaveForm", new object());
             Ui.Close(dlg);
+        }
+    
+        [Fact]
+        public void EveryToolboxItemIsPlacedAndTheFormPrintsToPdf()
+        {
+            PXFormBuilderDlg dlg = new PXFormBuilderDlg();
+            dlg.LoadForm("", true, false);
+            dlg.Show();
+            int[] toolboxYs = { 22, 41, 60, 79, 118, 137, 156, 175, 194, 213 };
+            for (int i = 0; i < toolboxYs.Length; i++)
+            {
+                PlaceFromToolbox(dlg, toolboxYs[i], 24 + i * 72);
+            }
+            string form = (string)Ui.Call(dlg, "SerializeForm");
+            Ui.Call(dlg, "SaveForm", new object());
+            Ui.Close(dlg);
+
+            // XmlToPDF.CreatePDF up to its save dialog.
+            XmlToPDF converter = new XmlToPDF();
+            XElement root = XDocument.Parse(form).Element("PXRootPanel");
+            PdfDocument pdf = Ui.Field<PdfDocument>(converter, "pdf");
+            PXControlProperties formProps = new PXControlProperties();
+            formProps.SetProperties(1.0, root.Element("Properties"), new XPoint(), 0);
+            Ui.Call(converter, "NewPDFPage", pdf, formProps.BackColor);
+            Ui.Call(converter, "ControlToPDF", root, pdf, 0, 0, new XPoint(), 1.0);
+
+            Assert.Equal(2, pdf.PageCount);
+            MemoryStream output = new MemoryStream();
+            pdf.Save(output);
+            Assert.True(output.Length > 1000);
         }
     }
 }
