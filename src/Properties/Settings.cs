@@ -15,6 +15,18 @@ namespace FormBuilder.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono writes a setting that was never assigned as an empty value, which reads back as an
+        /// empty colour or font: each is assigned before it is written.
+        /// </summary>
+        public override void Save()
+        {
+            ForeColor = ForeColor;
+            BackColor = BackColor;
+            Font = Font;
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("Black")]
         public Color ForeColor

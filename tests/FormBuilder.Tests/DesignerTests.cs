@@ -132,5 +132,21 @@ namespace FormBuilder.Tests
             pdf.Save(output);
             Assert.True(output.Length > 1000);
         }
+
+        [Fact]
+        public void FormColoursAndFontSurviveTheSettingsSavedAtClose()
+        {
+            PXFormBuilderDlg dlg = new PXFormBuilderDlg();
+            dlg.LoadForm("", true, false);
+            dlg.Show();
+            Ui.Call(dlg, "SaveForm", new object());
+            Ui.Close(dlg);
+            Properties.Settings.Default.Reload();
+
+            PXRootPanel next = new PXRootPanel();
+            Assert.Equal(255, next.ForeColor.A);
+            Assert.Equal(255, next.BackColor.A);
+            Assert.NotNull(next.Font);
+        }
     }
 }
