@@ -131,7 +131,10 @@ namespace FormBuilder
             foreach (PropertyDescriptor propertyDescriptor in propertyDescriptorCollection)
             {   
                 // Location is always written (Mono skips one of 0, 0): XmlToPDF orders controls by it.
-                if (propertyDescriptor.SerializationVisibility == DesignerSerializationVisibility.Visible && (propertyDescriptor.ShouldSerializeValue(control) || propertyDescriptor.Name == "Location"))
+                // Visible is not written under a hidden parent (the design tab while the preview shows):
+                // Mono reads every control there as hidden, whatever its own setting.
+                if (propertyDescriptor.SerializationVisibility == DesignerSerializationVisibility.Visible && (propertyDescriptor.ShouldSerializeValue(control) || propertyDescriptor.Name == "Location")
+                    && !(propertyDescriptor.Name == "Visible" && control.Parent != null && !control.Parent.Visible))
                 {
                     try
                     {

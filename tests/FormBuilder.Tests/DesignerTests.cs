@@ -98,6 +98,7 @@ namespace FormBuilder.Tests
             tabs.SelectedIndex = 1;
             PXFormDisplayPanel preview = Assert.IsType<PXFormDisplayPanel>(tabs.SelectedTab.Controls[0]);
             Assert.Contains("PXQuestionPanel", preview.SerializeForm());
+            Assert.True(preview.Controls[0].Visible && preview.Controls[0].Controls.OfType<PXQuestionPanel>().Single().Visible);
             tabs.SelectedIndex = 0;
             Ui.Call(dlg, "SaveForm", new object());
             Ui.Close(dlg);
