@@ -218,13 +218,26 @@ namespace FormBuilder
 
         }
 
+        // Mono fails to finalize an undisposed host: dispose them also when the root panel clears
+        // its controls (a form loaded, the designer closed), which takes this toolstrip off it.
+        void DisposeHosts()
+        {
+            foreach (ToolStripControlHost host in ChildControl.Items.OfType<ToolStripControlHost>().ToList())
+                host.Dispose();
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent == null)
+                DisposeHosts();
+        }
+
         // creates the toolbars buttons
         public void LoadToolStrip(SelectedObjectWrapper sow)
         {
-            // The hosted check and combo boxes are made anew each time: dispose the old ones, as
-            // Mono fails to finalize an undisposed host.
-            foreach (ToolStripControlHost host in ChildControl.Items.OfType<ToolStripControlHost>().ToList())
-                host.Dispose();
+            // The hosted check and combo boxes are made anew each time: dispose the old ones.
+            DisposeHosts();
             ChildControl.Items.Clear();
 
             if (pin == null)

@@ -38,7 +38,7 @@ namespace FormBuilder.Tests
             PlaceFromToolbox(dlg, 20 + 2);
             string xml = (string)Ui.Call(dlg, "SerializeForm");
             Ui.Call(dlg, "SaveForm", new object());
-            Ui.Close(dlg);
+            dlg.Close();
             return xml;
         }
 
@@ -54,10 +54,14 @@ namespace FormBuilder.Tests
 
             PXBasePanel panel = PlaceFromToolbox(dlg, 20 + 2);
             Assert.IsType<PXQuestionPanel>(panel);
+            ToolStrip floating = Ui.Field<ToolStrip>(Ui.Field<PXRootPanel>(dlg, "formRootPanel").FloatingToolStrip, "ChildControl");
+            Control box = floating.Items.OfType<ToolStripControlHost>().Single().Control;
             Ui.Call(dlg, "SaveForm", new object());
-            Ui.Close(dlg);
+            dlg.Close();
 
             Assert.Contains("PXQuestionPanel", saved);
+            // Mono fails at exit when it finalizes a hosted box left undisposed.
+            Assert.True(box.IsDisposed);
         }
     
         [Fact]
@@ -78,7 +82,7 @@ namespace FormBuilder.Tests
             PXSignatureControl signature = root.Controls.OfType<PXSignatureControl>().Single();
             Assert.Equal(new Point(48, 96), signature.Location);
             Ui.Call(dlg, "SaveForm", new object());
-            Ui.Close(dlg);
+            dlg.Close();
         }
 
         [Fact]
@@ -101,7 +105,7 @@ namespace FormBuilder.Tests
             Assert.True(preview.Controls[0].Visible && preview.Controls[0].Controls.OfType<PXQuestionPanel>().Single().Visible);
             tabs.SelectedIndex = 0;
             Ui.Call(dlg, "SaveForm", new object());
-            Ui.Close(dlg);
+            dlg.Close();
         }
     
         [Fact]
@@ -117,7 +121,7 @@ namespace FormBuilder.Tests
             }
             string form = (string)Ui.Call(dlg, "SerializeForm");
             Ui.Call(dlg, "SaveForm", new object());
-            Ui.Close(dlg);
+            dlg.Close();
 
             // XmlToPDF.CreatePDF up to its save dialog.
             XmlToPDF converter = new XmlToPDF();
@@ -141,7 +145,7 @@ namespace FormBuilder.Tests
             dlg.LoadForm("", true, false);
             dlg.Show();
             Ui.Call(dlg, "SaveForm", new object());
-            Ui.Close(dlg);
+            dlg.Close();
             Properties.Settings.Default.Reload();
 
             PXRootPanel next = new PXRootPanel();

@@ -33,17 +33,6 @@ namespace FormBuilder.Tests
             throw new MissingMethodException(owner.GetType().Name, name);
         }
 
-        /// <summary>
-        /// Closes the designer as its user does. The floating toolstrip, which the closing
-        /// handler leaves undisposed, is disposed first: Mono fails when it finalizes a hosted
-        /// combo box as the test domain unloads.
-        /// </summary>
-        public static void Close(PXFormBuilderDlg dlg)
-        {
-            Field<PXRootPanel>(dlg, "formRootPanel").FloatingToolStrip.Dispose();
-            dlg.Close();
-        }
-
         public static MouseEventArgs Mouse(int x, int y)
         {
             return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
