@@ -60,6 +60,7 @@ namespace FormBuilder.Tests
             Assert.Empty(Ui.Field<PXHistoryPanel>(history.FormHistoryDlg, "pxHistoryPanel1").FormSurface.Controls);
             Assert.False(Descendants(second.FormSurface).OfType<TextBox>().First().Enabled);
             Assert.Equal("8 - later", list.Text);
+            Assert.True(second.FormSurface.Top >= Ui.Field<GroupBox>(second, "historyPanelControls").Bottom);
             history.FormHistoryDlg.Close();
         }
 
