@@ -94,7 +94,7 @@ namespace FormBuilder
 
                 Graphics g = _printedControl.CreateGraphics();
                 bmp = new Bitmap(_printedControl.Width, _printedControl.Height, g);
-                _printedControl.DrawToBitmap(bmp, new Rectangle(0, 0, _printedControl.Width, _printedControl.Height));
+                DrawToBitmap(_printedControl, bmp, new Rectangle(0, 0, _printedControl.Width, _printedControl.Height));
 
 
                 foreach (Rectangle r in pageLimits)
@@ -123,10 +123,22 @@ namespace FormBuilder
 
             return false;
         }
+        // Mono's Control.DrawToBitmap paints the control alone: its visible children follow, the lowest first.
+        void DrawToBitmap(Control control, Bitmap bmp, Rectangle bounds)
+        {
+            control.DrawToBitmap(bmp, bounds);
+            for (int i = control.Controls.Count - 1; i >= 0; i--)
+            {
+                Control child = control.Controls[i];
+                if (child.Visible)
+                    DrawToBitmap(child, bmp, new Rectangle(bounds.X + child.Left, bounds.Y + child.Top, child.Width, child.Height));
+            }
+        }
+
         void GetPageRectangles(List<Rectangle> pageLimits)
         {
             PXPageBreak pageBreak = new PXPageBreak();
-            string pageBreakText = pageBreak.Text;
+            string pageBreakText = pageBreak.Controls.OfType<Label>().First().Text;
 
             if (_printedControl != null && _printedControl.Controls.Count > 0)
             {
@@ -192,13 +204,17 @@ namespace FormBuilder
         void AddRectangle(List<Rectangle> pageLimits, Rectangle currentRectangle)
         {
             int pageHeight = 0;
-            if (this._printDocument.PrinterSettings.DefaultPageSettings.Landscape)
+            PageSettings pageSettings = this._printDocument.PrinterSettings.DefaultPageSettings;
+            RectangleF rectangle = pageSettings.PrintableArea;
+            // Mono reports an empty printable area for some printers: take the whole paper then.
+            if (rectangle.IsEmpty)
+                rectangle = new RectangleF(0, 0, pageSettings.PaperSize.Width, pageSettings.PaperSize.Height);
+            if (pageSettings.Landscape)
             {
-                RectangleF rectangle = this._printDocument.PrinterSettings.DefaultPageSettings.PrintableArea;
                 pageHeight = (int) rectangle.Width;
             }
             else
-                pageHeight = (int)this._printDocument.PrinterSettings.DefaultPageSettings.PrintableArea.Height;
+                pageHeight = (int)rectangle.Height;
 
             if (currentRectangle.Height > pageHeight)
             {
@@ -263,6 +279,9 @@ namespace FormBuilder
         {
             if (PrepareDocument())
             {
+                // Mono's preview prints through a status-dialog controller it finds on the document (the
+                // last preview's or print's) instead of its own: leave it a plain one.
+                _printDocument.PrintController = new StandardPrintController();
                 _previewDialog = new PrintPreviewDialog();
                 _previewDialog.Document = _printDocument;
                 _previewDialog.ShowDialog();
@@ -281,6 +300,7 @@ namespace FormBuilder
             {
                 if (PrinterSetup())
                 {
+                    _printDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
                     _printDocument.Print();
                     return true;
                 }

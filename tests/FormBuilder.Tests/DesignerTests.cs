@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Xml.Linq;
 using PdfSharp.Drawing;
@@ -136,6 +137,32 @@ namespace FormBuilder.Tests
             MemoryStream output = new MemoryStream();
             pdf.Save(output);
             Assert.True(output.Length > 1000);
+        }
+
+        [Fact]
+        public void PreviewWithAPageBreakPrintsTwoPagesToThePrinter()
+        {
+            PXFormBuilderDlg dlg = new PXFormBuilderDlg();
+            dlg.LoadForm("", true, false);
+            dlg.Show();
+            PlaceFromToolbox(dlg, 22, 24);
+            PlaceFromToolbox(dlg, 194, 96);
+            PlaceFromToolbox(dlg, 22, 168);
+            TabControl tabs = Ui.Field<TabControl>(dlg, "tabControl1");
+            tabs.SelectedIndex = 1;
+
+            // PXPrint.Print after the print dialog's OK, to the PDF printer.
+            PXPrint print = Ui.Field<PXPrint>(dlg, "_print");
+            PrintDocument document = Ui.Field<PrintDocument>(print, "_printDocument");
+            int printed = 0;
+            document.PrintPage += (sender, e) => printed++;
+            Assert.True((bool)Ui.Call(print, "PrepareDocument"));
+            document.Print();
+            tabs.SelectedIndex = 0;
+            Ui.Call(dlg, "SaveForm", new object());
+            dlg.Close();
+
+            Assert.Equal(2, printed);
         }
 
         [Fact]
