@@ -9,7 +9,7 @@ namespace FormBuilder
 {
     /// <summary>
     /// The GDI+ conversions that the served PDFsharp package (its core build) lacks: images go
-    /// to PDFsharp as BMP streams, colours and points are copied member by member. Its own font
+    /// to PDFsharp as PNG streams, colours and points are copied member by member. Its own font
     /// lookup calls Windows; fonts are found through fontconfig instead.
     /// </summary>
     internal static class PdfGdi
@@ -46,7 +46,9 @@ namespace FormBuilder
         internal static XImage FromGdiPlusImage(Image image)
         {
             MemoryStream stream = new MemoryStream();
-            image.Save(stream, ImageFormat.Bmp);
+            // A BMP comes back from Mono with no resolution, so PDFsharp sizes it as infinite; a PNG
+            // comes back at the screen's 96 dpi.
+            image.Save(stream, ImageFormat.Png);
             stream.Position = 0;
             return XImage.FromStream(stream);
         }

@@ -135,8 +135,11 @@ namespace FormBuilder.Tests
 
             Assert.Equal(2, pdf.PageCount);
             MemoryStream output = new MemoryStream();
+            pdf.Options.CompressContentStreams = false;
             pdf.Save(output);
             Assert.True(output.Length > 1000);
+            // A check box or radio image of infinite size stops a PDF reader before the panels below it.
+            Assert.DoesNotContain("Infinity", System.Text.Encoding.ASCII.GetString(output.ToArray()));
         }
 
         [Fact]
