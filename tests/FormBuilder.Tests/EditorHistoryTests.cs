@@ -39,6 +39,9 @@ namespace FormBuilder.Tests
             Assert.False(Descendants(surface).OfType<TextBox>().First().Enabled);
             Assert.True(Ui.Field<ToolStripButton>(dlg, "print").Enabled);
             Assert.False(Ui.Field<ToolStripButton>(dlg, "saveXml").Enabled);
+            dlg.Show();
+            Application.DoEvents();
+            Assert.False(Ui.Field<ToolStripButton>(dlg, "printToPdf").IsOnOverflow);
             dlg.Close();
         }
 
