@@ -349,10 +349,11 @@ namespace FormBuilder
         /// </summary>
         public void ClearAnswerControls()
         {
-            foreach (PXBaseControl ctrl in Controls.OfType<PXBaseControl>())
+            foreach (PXBaseControl ctrl in Controls.OfType<PXBaseControl>().ToList())
             {
                 ctrl.Dispose();
             }
+            _answerControlsList.Clear();
         }
         /// <summary>
         /// This function makes sure that only one radio button has a checked value of "true"

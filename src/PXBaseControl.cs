@@ -119,6 +119,11 @@ namespace FormBuilder
                 }
                 else
                 {
+                    ActionCodeDataObject oldCode = ActionCodes == null ? null : _actionCodes.Find((tempActionCodes) => tempActionCodes.Code.Equals(_actionCode));
+                    if (oldCode != null)
+                    {
+                        oldCode.IsUsed = false;
+                    }
                     _actionCode = value;
                 }
             }
@@ -263,7 +268,7 @@ namespace FormBuilder
             base.PostInitializeComponents();
 
             _oldActionCode = ActionCode;
-            _oldText = ChildControl.Text;
+            _oldText = ChildControl != null ? ChildControl.Text : "";
             Dirty = false;
         }
 

@@ -88,6 +88,7 @@ namespace FormBuilder
             InitializeComponent();
             PostInitializeComponents();
             _serialize = new SerializationHelper(this);
+            Disposed += (sender, e) => _selectedControls.Remove(this);
         }
         #endregion
 
@@ -516,25 +517,25 @@ namespace FormBuilder
 
         public virtual void DrawFocusFrame()
         {
-            Graphics g = Graphics.FromHwnd(Handle);
-            Rectangle r = new Rectangle(0, 0, Width - 1, Height - 1);
-
-            Pen pen = new Pen(Color.DarkOrange);
-
-            if (ContainsFocus)
+            using (Graphics g = Graphics.FromHwnd(Handle))
+            using (Pen pen = new Pen(Color.DarkOrange))
+            using (System.Drawing.Drawing2D.GraphicsPath path = RoundedFrame.Create(new Rectangle(0, 0, Width - 1, Height - 1), 6))
             {
-                pen.Color = Color.Red;
-                pen.Width = 3f;
-                pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
-            }
-            else
-            {
-                pen.Color = Color.DarkOrange;
-                pen.Width = 1f;
-                pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
-            }
+                if (ContainsFocus)
+                {
+                    pen.Color = Color.Red;
+                    pen.Width = 3f;
+                    pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                }
+                else
+                {
+                    pen.Color = Color.DarkOrange;
+                    pen.Width = 1f;
+                    pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+                }
 
-            g.DrawPath(pen, RoundedFrame.Create(r, 6));
+                g.DrawPath(pen, path);
+            }
         }
 
         public virtual void PXPaint(Object sender, EventArgs e)

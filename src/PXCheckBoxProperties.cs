@@ -73,7 +73,11 @@ namespace FormBuilder
         /// </summary>
         public XImage ControlImage
         {
-            get { return PdfGdi.FromGdiPlusImage(GetControlImage()); }
+            get
+            {
+                using (Bitmap image = GetControlImage())
+                    return PdfGdi.FromGdiPlusImage(image);
+            }
         }
 
         /// <summary>
@@ -89,7 +93,7 @@ namespace FormBuilder
                 XPoint pt = rectt.Location;
 
                 rect = new XRect(pt.X + imageSize, this.Rectangle.Location.Y,
-                                 this.Rectangle.Size.Width, this.Rectangle.Size.Height);
+                                 this.Rectangle.Size.Width - imageSize, this.Rectangle.Size.Height);
                 return rect;
             }
         }
@@ -112,6 +116,7 @@ namespace FormBuilder
                                  new System.Drawing.Rectangle(0, 0, imageSize, imageSize));
 
             aux.MakeTransparent(control.BackColor);
+            control.Dispose();
             return aux;
         }
 

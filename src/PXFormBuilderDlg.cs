@@ -217,8 +217,14 @@ namespace FormBuilder {
 
 		      } 
           catch (Exception e) {
-            MessageBox.Show(e.InnerException.Message, e.InnerException.Message);
-			      MessageBox.Show(e.InnerException.StackTrace);
+            MessageBox.Show((e.InnerException ?? e).Message, (e.InnerException ?? e).Message);
+			      MessageBox.Show((e.InnerException ?? e).StackTrace);
+            // the old root panel is disposed: go on with an empty form
+            formRootPanel = new PXRootPanel();
+            formRootPanel.PropertyWindow = propertyWindow1;
+            designTabPage.Controls.Add(formRootPanel);
+            designTabPage.ResumeLayout();
+            InitFormRootPanel();
 		      }
 		      finally {
 			      formReader.Close();
@@ -298,9 +304,9 @@ namespace FormBuilder {
         Point pt = new Point();
         Size size = new Size();
         pt.X = _mouseDownPoint.X;
-        size.Width = Math.Max(0, Math.Min(formRootPanel.Width - 1, e.X));
+        size.Width = Math.Max(0, Math.Min(formRootPanel.Width - 1, e.X)) - pt.X;
         pt.Y = _mouseDownPoint.Y;
-        size.Height = Math.Max(0, Math.Min(formRootPanel.Height - 1, e.Y));                
+        size.Height = Math.Max(0, Math.Min(formRootPanel.Height - 1, e.Y)) - pt.Y;                
 
         Graphics graphics = null;
         Control ctrl = sender as Control;
@@ -313,7 +319,10 @@ namespace FormBuilder {
           blackPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
           
           // Draw a dashed border where the new panel will be dropped
-          graphics.DrawPath(blackPen, RoundedFrame.Create(rect));
+          using (System.Drawing.Drawing2D.GraphicsPath path = RoundedFrame.Create(rect))
+            graphics.DrawPath(blackPen, path);
+          blackPen.Dispose();
+          graphics.Dispose();
           ctrl.Refresh();
         }
       }
@@ -487,13 +496,17 @@ namespace FormBuilder {
       if (saveMainToolStripButton.Enabled) {
         saveMainToolStripButton.Enabled = false;
         mainToolStrip.Update();
-        ThreadPool.QueueUserWorkItem(SaveForm, new object());
+        // Registered here, before the save starts, so that a close or the preview waits for it.
+        ManualResetEvent queuedSave = new ManualResetEvent(false);
+        lock (_resetEvents) _resetEvents.Add(queuedSave);
+        ThreadPool.QueueUserWorkItem(SaveForm, queuedSave);
       }
     }
 
     private void SaveForm(Object state) {
       SaveForm(Resources.TEMPFILE, Resources.TEMPPASS);
       saveMainToolStripButton.Enabled = true;
+      (state as ManualResetEvent)?.Set();
     }
 
     private void ExportForm(Object state) {
@@ -524,16 +537,17 @@ namespace FormBuilder {
     private void SaveForm(string filename, string password) {
 
       _saveFormResetEvent = new ManualResetEvent(false);
-      _resetEvents.Add(_saveFormResetEvent);
+      lock (_resetEvents) _resetEvents.Add(_saveFormResetEvent);
 
       designTabPage.Refresh();
       _dirty |= formRootPanel.GetDirty();
 
-      StreamWriter tmpWriter = new StreamWriter(filename);
       string xml = SerializeForm();
-      tmpWriter.Write(ProtectData.Encrypt(xml,password));
-
-      tmpWriter.Close();
+      if (xml.Length > 0) {
+        StreamWriter tmpWriter = new StreamWriter(filename);
+        tmpWriter.Write(ProtectData.Encrypt(xml,password));
+        tmpWriter.Close();
+      }
       saveMainToolStripButton.Enabled = true;
       _saveFormResetEvent.Set();
     }
@@ -558,7 +572,7 @@ namespace FormBuilder {
       int formHeight = 0;
       foreach (PXBaseDeletablePanel panel in formRootPanel.Controls.OfType<PXBaseDeletablePanel>()) {
         if (panel.Bottom > formHeight)
-          formHeight = (int)(panel.Bottom / 24d + 0.5) * 24 + 1;
+          formHeight = (int)Math.Ceiling(panel.Bottom / 24d) * 24 + 1;
       }
       formRootPanel.Height = formHeight;
 
@@ -610,6 +624,7 @@ namespace FormBuilder {
       }
       catch (Exception exc) {
         MessageBox.Show(this, exc.StackTrace, exc.Message);
+        builder.Clear();
       }
       finally {
         saveMainToolStripButton.Enabled = true;
@@ -655,12 +670,14 @@ namespace FormBuilder {
     }
 
     private void WaitForExecutingThreads() {
-      if (_resetEvents.Count > 0) {
-        foreach (ManualResetEvent e in _resetEvents) {
-          e.WaitOne();
-        }
+      ManualResetEvent[] resetEvents;
+      lock (_resetEvents) {
+        resetEvents = _resetEvents.ToArray();
+        _resetEvents.Clear();
       }
-      _resetEvents.Clear();
+      foreach (ManualResetEvent e in resetEvents) {
+        e.WaitOne();
+      }
     }
 
     private void PXFormBuilderDlg_FormClosing(object sender, FormClosingEventArgs e) {
@@ -687,7 +704,7 @@ namespace FormBuilder {
                 eventArgs.formXMLString = SerializeForm();
                 break;
               case DialogResult.No:
-                return;
+                break;
               case DialogResult.Cancel:
                 e.Cancel = true;
                 return;

@@ -121,19 +121,33 @@ namespace FormBuilder
             fileDialog.ShowDialog(this);
             if (fileDialog.FileName.Length > 0)
             {
-                Bitmap bmp = new Bitmap(fileDialog.FileName);
-                int imageSize = bmp.Size.Width * bmp.Size.Height;
-                if (imageSize < 166666)
-                    this._image = bmp;
-                else
+                Bitmap bmp;
+                try
                 {
-                    double FirstStepRatio = Math.Sqrt(3 * imageSize / 500000d);
-                    this._image = new Bitmap(bmp, (int)(bmp.Size.Width / FirstStepRatio), (int)(bmp.Size.Height / FirstStepRatio));
-                }                
-              
-                    
-                ((PictureBox)(this.ChildControl)).Image = _image;
-                
+                    bmp = new Bitmap(fileDialog.FileName);
+                }
+                catch (ArgumentException ex)
+                {
+                    MessageBox.Show(ex.Message, Resources.MessageBox_Error);
+                    bmp = null;
+                }
+                if (bmp != null)
+                {
+                    int imageSize = bmp.Size.Width * bmp.Size.Height;
+                    if (imageSize < 166666)
+                        this._image = bmp;
+                    else
+                    {
+                        double FirstStepRatio = Math.Sqrt(3 * imageSize / 500000d);
+                        this._image = new Bitmap(bmp, (int)(bmp.Size.Width / FirstStepRatio), (int)(bmp.Size.Height / FirstStepRatio));
+                        bmp.Dispose();
+                    }
+
+                    Image oldImage = ((PictureBox)(this.ChildControl)).Image;
+                    ((PictureBox)(this.ChildControl)).Image = _image;
+                    if (oldImage != null)
+                        oldImage.Dispose();
+                }
             }
             System.IO.Directory.SetCurrentDirectory(initialDirectory);
         }
@@ -178,11 +192,14 @@ namespace FormBuilder
             
             if (this.Focused == false)
             {                
-                Graphics g = Graphics.FromHwnd(this.Handle);
                 Rectangle R = new Rectangle(1, 1, this.Width - 2, this.Height - 2);
-                Pen p = new Pen(System.Drawing.Color.Gray);
-                p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
-                g.DrawPath(p, RoundedFrame.Create(R));
+                using (Graphics g = Graphics.FromHwnd(this.Handle))
+                using (Pen p = new Pen(System.Drawing.Color.Gray))
+                using (System.Drawing.Drawing2D.GraphicsPath path = RoundedFrame.Create(R))
+                {
+                    p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
+                    g.DrawPath(p, path);
+                }
             }
          
         }

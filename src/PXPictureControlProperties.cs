@@ -70,9 +70,12 @@ namespace FormBuilder
                 System.Drawing.Bitmap bmpDown = new System.Drawing.Bitmap(wDown, hDown);
                 System.Drawing.Graphics IMGD = System.Drawing.Graphics.FromImage(bmpDown);
                 IMGD.DrawImage(img, 0, 0, wDown, hDown);
+                IMGD.Dispose();
+                img.Dispose();
 
                 this.Image = PdfGdi.FromGdiPlusImage(bmpDown);
                 this.ImageSize = new XSize(bmpDown.Width, bmpDown.Height);
+                bmpDown.Dispose();
             }
         }
         #endregion

@@ -65,7 +65,6 @@ namespace FormBuilder
             }
             else
                 e.HasMorePages = false;
-            _pages.Clear();
             _currentPage = 0;
         }    
         
@@ -84,7 +83,11 @@ namespace FormBuilder
 
 
             Bitmap bmp = null;
-            
+            // The pages of the last preview or print, which its dialog may have printed again, or of a cancelled print.
+            foreach (Bitmap page in _pages)
+                page.Dispose();
+            _pages.Clear();
+
             if (_printedControl != null && _printedControl.Controls.Count > 0)                
             try
             {
@@ -92,8 +95,8 @@ namespace FormBuilder
 
                 this.GetPageRectangles(pageLimits);
 
-                Graphics g = _printedControl.CreateGraphics();
-                bmp = new Bitmap(_printedControl.Width, _printedControl.Height, g);
+                using (Graphics g = _printedControl.CreateGraphics())
+                    bmp = new Bitmap(_printedControl.Width, _printedControl.Height, g);
                 DrawToBitmap(_printedControl, bmp, new Rectangle(0, 0, _printedControl.Width, _printedControl.Height));
 
 
@@ -223,7 +226,7 @@ namespace FormBuilder
                 if (this.RectangleIntersectsControls(newRect, _printedControl, false))
                     pageLimits.Add(newRect);
 
-                Rectangle recUnion = new Rectangle(newRect.X, currentRectangle.Y + newRect.Height - 36, currentRectangle.Width, currentRectangle.Height - newRect.Height);
+                Rectangle recUnion = new Rectangle(newRect.X, currentRectangle.Y + newRect.Height - 36, currentRectangle.Width, currentRectangle.Height - newRect.Height + 36);
                 if (this.RectangleIntersectsControls(recUnion, _printedControl, false))
                     AddRectangle(pageLimits, recUnion);                
             }

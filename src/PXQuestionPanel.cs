@@ -202,9 +202,8 @@ namespace FormBuilder
 
         public PXQuestionPanel(PXAnswerPanelType answerType)
         {
-            _answerType = answerType;
-
             this.InitializeComponent();
+            AnswerType = answerType;
             PostInitializeComponent();
             RegisterEventHandlers(this.splitContainer.Panel1);
             RegisterEventHandlers(this.splitContainer.Panel2);
@@ -635,6 +634,9 @@ namespace FormBuilder
             _serialize.ReadControls(reader, answerPanel);
 
             _serialize.ReadXml(reader);
+            answerPanel.ChildControlSelected -= new ControlSelectedEventHandler(answerPanel_ChildControlSelected);
+            answerPanel.Click -= new EventHandler(answerPanel_Click);
+            this.ControlSelected -= new ControlSelectedEventHandler(PXQuestionPanel_QuestionControlSelected);
             answerPanel.ChildControlSelected += new ControlSelectedEventHandler(answerPanel_ChildControlSelected);
             answerPanel.Click += new EventHandler(answerPanel_Click);
             this.ControlSelected += new ControlSelectedEventHandler(PXQuestionPanel_QuestionControlSelected);

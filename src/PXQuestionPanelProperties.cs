@@ -110,7 +110,7 @@ namespace FormBuilder
         {
             if (prop.Name == "SplitterDistanceRatio")
             {
-                SplitterDistanceRatio = Convert.ToDouble(prop.Value) * ConversionRatio;
+                SplitterDistanceRatio = Convert.ToDouble(prop.Value);
             }
         }
         #endregion

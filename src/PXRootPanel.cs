@@ -440,12 +440,12 @@ namespace FormBuilder
                 {
                     questionPanel.DefaultButtonCheck();
                 }
-                // Fit the form height to the lowest control, rounded to the grid.
+                // Fit the form height to the lowest control, rounded up to the grid.
                 int formHeightCorrector = 0;
                 foreach (PXBaseDeletablePanel ctrl in this.Controls.OfType<PXBaseDeletablePanel>())
                 {
                     if (ctrl.Bottom > formHeightCorrector)
-                        formHeightCorrector = ((int)(ctrl.Bottom / 24.0 + 0.5))*24 + 1;
+                        formHeightCorrector = ((int)Math.Ceiling(ctrl.Bottom / 24.0))*24 + 1;
                 }
                 this.Height = formHeightCorrector;
 
@@ -488,6 +488,7 @@ namespace FormBuilder
                 catch (Exception ex)
                 {
                     MessageBox.Show(this, ex.StackTrace, ex.Message);
+                    sb.Clear();
                 }
                 finally
                 {

@@ -105,10 +105,13 @@ namespace FormBuilder
                 }
 
                 //Aligns the line along with the label
-                Line.Origin = new System.Drawing.Point(Line.Origin.X + (int)this.Location.X,
-                                                       Line.Origin.Y + (int)this.Location.Y);
-                Line.End = new System.Drawing.Point(Line.End.X + (int)this.Location.X,
-                                                       Line.End.Y + (int)this.Location.Y);
+                if (Line != null)
+                {
+                    Line.Origin = new System.Drawing.Point(Line.Origin.X + (int)this.Location.X,
+                                                           Line.Origin.Y + (int)this.Location.Y);
+                    Line.End = new System.Drawing.Point(Line.End.X + (int)this.Location.X,
+                                                           Line.End.Y + (int)this.Location.Y);
+                }
             }
 
             return res;

@@ -65,9 +65,8 @@ namespace FormBuilder
                     this.Controls.Remove(_pxTextBox);
 
                 _pxTextBox = e.Control as PXTextBox;
+                InitTextControl();
             }
-
-            InitTextControl();
         }
 
         private void InitTextControl()

@@ -249,6 +249,7 @@ namespace FormBuilder
                 pin.ToolTipText = Resources.toolstrip_tttext_pin;
                 pin.Click += new EventHandler(pin_Click);
             }
+            pin.Image?.Dispose();
             pin.Image = (_isDocked ? Resources.pinOn.ToBitmap() : Resources.pinOff.ToBitmap());
             ChildControl.Items.Insert(0, pin);
             
@@ -265,6 +266,7 @@ namespace FormBuilder
                     foreColorButton.ToolTipText = Resources.toolstrip_tttext_fcolor;
                     foreColorButton.Click += new EventHandler(foreColorButton_Click);
                 }
+                foreColorButton.Image?.Dispose();
                 foreColorButton.Image = Utils.FillColorBox(Resources.foregroundColor.ToBitmap(), _selectedControl.ForeColor);
                 ChildControl.Items.Add(foreColorButton);
             }
@@ -281,6 +283,7 @@ namespace FormBuilder
                     backColorButton.ToolTipText = Resources.toolstrip_tttext_bcolor;
                     backColorButton.Click += new EventHandler(backColorButton_Click);
                 }
+                backColorButton.Image?.Dispose();
                 backColorButton.Image = Utils.FillColorBox(Resources.backgoundColor.ToBitmap(), _selectedControl.BackColor);
                 ChildControl.Items.Add(backColorButton);
             }
@@ -355,7 +358,6 @@ namespace FormBuilder
             {
                 ChildControl.Items.Add(new ToolStripLabel(Resources.toolstrip_tttext_data_link));
                 ToolStripComboBox tscb = new ToolStripComboBox("");
-                tscb.SelectedIndexChanged += new EventHandler(PXToolStrip_ActionCodeChanged);
                 tscb.DropDownStyle = ComboBoxStyle.DropDownList;
                 tscb.Size = new System.Drawing.Size(144, 20);
                 tscb.Text = Resources.toolstrip_tttext_data_link;
@@ -386,11 +388,12 @@ namespace FormBuilder
                             break;
                     }
                     if (include) tscb.Items.Add(acdo.Description);
-                    if ((string)pd.GetValue(sow) == acdo.Code)
+                    if (include && (string)pd.GetValue(sow) == acdo.Code)
                     {
                         tscb.SelectedIndex = tscb.Items.Count - 1;
                     }
                 }
+                tscb.SelectedIndexChanged += new EventHandler(PXToolStrip_ActionCodeChanged);
                 ChildControl.Items.Add(tscb);
             }
 

@@ -12,15 +12,15 @@ namespace FormBuilder
             Point[] pts = new Point[]
             {
                 new Point(frame.X+1,frame.Y),
-                new Point(frame.Width-1,frame.Y),
-                new Point(frame.Width-1,frame.Y+1),
-                new Point(frame.Width,frame.Y+1),
-                new Point(frame.Width,frame.Height-1),
-                new Point(frame.Width-1,frame.Height-1),
-                new Point(frame.Width-1,frame.Height),
-                new Point(frame.X+1,frame.Height),
-                new Point(frame.X+1,frame.Height-1),
-                new Point(frame.X,frame.Height-1),
+                new Point(frame.Right-1,frame.Y),
+                new Point(frame.Right-1,frame.Y+1),
+                new Point(frame.Right,frame.Y+1),
+                new Point(frame.Right,frame.Bottom-1),
+                new Point(frame.Right-1,frame.Bottom-1),
+                new Point(frame.Right-1,frame.Bottom),
+                new Point(frame.X+1,frame.Bottom),
+                new Point(frame.X+1,frame.Bottom-1),
+                new Point(frame.X,frame.Bottom-1),
                 new Point(frame.X,frame.Y+1),
                 new Point(frame.X+1,frame.Y+1)
             };

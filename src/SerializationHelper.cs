@@ -237,7 +237,8 @@ namespace FormBuilder
                             {
                                 writer.WriteStartElement(propertyDescriptor.Name);
                                 object propValue = propertyDescriptor.GetValue(component);
-                                ObjectToXml(writer, propValue);
+                                if (propValue != null)
+                                    ObjectToXml(writer, propValue);
                                 writer.WriteEndElement();
                             }
                         }
@@ -350,7 +351,7 @@ namespace FormBuilder
                             foreach (PropertyDescriptor propertyDescriptor in descriptorCollection.OfType<PropertyDescriptor>())
                             {
                                 if (propertyDescriptor.SerializationVisibility == DesignerSerializationVisibility.Visible
-                                    && propertyDescriptor.ShouldSerializeValue(obj)
+                                    && !propertyDescriptor.IsReadOnly
                                     && element.ChildNodes[i].Name == propertyDescriptor.Name
                                     && IsOfPropertyType((XmlElement)element.ChildNodes[i], propertyDescriptor.PropertyType))
                                 {

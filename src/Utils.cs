@@ -34,6 +34,8 @@ namespace FormBuilder
             Rectangle box = new Rectangle(0, 25, 32, 7);
             SolidBrush brush = new SolidBrush(color);
             gfx.FillRectangle(brush, box);
+            brush.Dispose();
+            gfx.Dispose();
          
             return image;
         }

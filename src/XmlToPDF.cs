@@ -346,9 +346,10 @@ namespace FormBuilder
                     
                     if (signature.SigBase64 != null)
                     {
-                        Image tmp = new Bitmap(new System.IO.MemoryStream(Convert.FromBase64String(signature.SigBase64)));
-
-                        gfx.DrawImage(PdfGdi.FromGdiPlusImage(tmp), signature.SignatureLocation.X, signature.SignatureLocation.Y, signature.SignatureSize.Width, signature.SignatureSize.Height);
+                        using (System.IO.MemoryStream sigStream = new System.IO.MemoryStream(Convert.FromBase64String(signature.SigBase64)))
+                        using (Image tmp = new Bitmap(sigStream))
+                        using (XImage sigImage = PdfGdi.FromGdiPlusImage(tmp))
+                            gfx.DrawImage(sigImage, signature.SignatureLocation.X, signature.SignatureLocation.Y, signature.SignatureSize.Width, signature.SignatureSize.Height);
                     }
 
                     gfx.DrawLine(linePen, signature.Line.Origin.ToXPoint(), signature.Line.End.ToXPoint());
