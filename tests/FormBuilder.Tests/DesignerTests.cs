@@ -66,6 +66,83 @@ namespace FormBuilder.Tests
         }
     
         [Fact]
+        public void SelectingAnAnswerKeepsItsDataLinkAndAClearedLinkIsFree()
+        {
+            PXFormBuilder builder = new PXFormBuilder();
+            builder.LoadActionCodes("<actioncodes><actioncode code=\"T1\" name=\"Name\" type=\"0\"/><actioncode code=\"C1\" name=\"Agreed\" type=\"1\"/></actioncodes>");
+            builder.LoadForm("", true);
+            PXFormBuilderDlg dlg = builder.FormBuilderDlg;
+            dlg.Show();
+            PXQuestionPanel question = (PXQuestionPanel)PlaceFromToolbox(dlg, 22);
+            PXTextBox answer = Ui.Field<PXAnswerPanel>(question, "answerPanel").Controls.OfType<PXTextBox>().Single();
+
+            // A text answer that a saved form links to a check box's code; the user clicks it.
+            answer.ActionCode = "C1";
+            answer.PXMouseDown(answer, Ui.Mouse(30, 10));
+            answer.PXMouseUp(answer, Ui.Mouse(30, 10));
+            Assert.Equal("C1", answer.ActionCode);
+
+            // Linked by the description the data-link box shows, then unlinked: the code is free again.
+            answer.ActionCode = "T1 - Name";
+            Assert.True(PXBaseControl.ActionCodes.Single(code => code.Code == "T1").IsUsed);
+            answer.ActionCode = "";
+            Assert.False(PXBaseControl.ActionCodes.Single(code => code.Code == "T1").IsUsed);
+
+            builder.LoadActionCodes("");
+            Ui.Call(dlg, "SaveForm", new object());
+            dlg.Close();
+        }
+
+        [Fact]
+        public void DeletedAndClearedPanelsLeaveNothingBehind()
+        {
+            PXFormBuilderDlg dlg = new PXFormBuilderDlg();
+            dlg.LoadForm("", true, false);
+            dlg.Show();
+            PXBasePanel panel = PlaceFromToolbox(dlg, 22);
+            panel.ClickSelect();
+            panel.PXKeyDown(panel, new KeyEventArgs(Keys.Delete));
+            Assert.True(panel.IsDisposed);
+            var selected = (System.Collections.Generic.List<PXBasePanel>)typeof(PXBasePanel)
+                .GetField("_selectedControls", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(panel, selected);
+
+            PXQuestionPanel radio = (PXQuestionPanel)PlaceFromToolbox(dlg, 60, 96);
+            PXAnswerPanel answers = Ui.Field<PXAnswerPanel>(radio, "answerPanel");
+            radio.AddOneAnswer();
+            radio.AddOneAnswer();
+            Assert.Equal(3, answers.Controls.OfType<PXRadioButton>().Count());
+            radio.ClearAnswerControls();
+            Assert.Empty(answers.Controls.OfType<PXBaseControl>());
+
+            Ui.Call(dlg, "SaveForm", new object());
+            dlg.Close();
+        }
+
+        [Fact]
+        public void UnreadableFormLeavesAnEmptyFormAndNoAtCloseHandsBackTheSavedOne()
+        {
+            PXFormBuilder builder = new PXFormBuilder();
+            PXFormBuilderDlg dlg = builder.FormBuilderDlg;
+            string saved = null;
+            dlg.SaveFormEvent += (sender, e) => saved = e.formXMLString;
+            using (Ui.AnswerMessageBoxes(DialogResult.No))
+            {
+                builder.LoadForm("<PXRootPanel><Properties>", true);
+                dlg.Show();
+                PXRootPanel root = Ui.Field<PXRootPanel>(dlg, "formRootPanel");
+                Assert.False(root.IsDisposed);
+                PlaceFromToolbox(dlg, 22);
+                Ui.Call(dlg, "SaveForm", new object());
+
+                // A second panel, unsaved; the user closes and answers No to saving it.
+                PlaceFromToolbox(dlg, 22, 96);
+                dlg.Close();
+            }
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(saved, "<PXQuestionPanel "));
+        }
+
+        [Fact]
         public void ToolboxItemDraggedOntoTheSurfaceIsPlaced()
         {
             PXFormBuilderDlg dlg = new PXFormBuilderDlg();
@@ -166,6 +243,34 @@ namespace FormBuilder.Tests
             dlg.Close();
 
             Assert.Equal(2, printed);
+
+            // A print whose printer dialog was cancelled, then one more: two pages, not four.
+            Assert.True((bool)Ui.Call(print, "PrepareDocument"));
+            Assert.True((bool)Ui.Call(print, "PrepareDocument"));
+            document.PrintController = new PreviewPrintController();
+            document.Print();
+            // The preview dialog's own print button prints the same pages again.
+            document.PrintController = new StandardPrintController();
+            document.Print();
+            Assert.Equal(2 + 2 + 2, printed);
+        }
+
+        [Fact]
+        public void SectionTallerThanAPageIsPrintedToItsBottom()
+        {
+            Panel form = new Panel();
+            form.Size = new Size(600, 3000);
+            Label first = new Label();
+            first.SetBounds(0, 0, 100, 20);
+            Label last = new Label();
+            last.SetBounds(0, 2980, 100, 20);
+            form.Controls.AddRange(new Control[] { first, last });
+            PXPrint print = new PXPrint(form);
+
+            var pages = new System.Collections.Generic.List<Rectangle>();
+            Ui.Call(print, "GetPageRectangles", pages);
+            Assert.True(pages.Count > 1);
+            Assert.Equal(3000, pages.Last().Bottom);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -31,6 +32,25 @@ namespace FormBuilder.Tests
                 }
             }
             throw new MissingMethodException(owner.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Answers each message box that opens with the given button, as a user does, until disposed.
+        /// </summary>
+        public static IDisposable AnswerMessageBoxes(DialogResult answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.OfType<Form>().ToList())
+                {
+                    if (form.GetType().Name == "MessageBoxForm")
+                        form.DialogResult = answer;
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         public static MouseEventArgs Mouse(int x, int y)
