@@ -333,6 +333,7 @@ namespace FormBuilder
             Grid.VCells = this.Width / Grid.CellSize.Width;
             Grid.HCells = (this.Height) / Grid.CellSize.Height;
             Grid.DrawGrid(e.Graphics, pen);
+            pen.Dispose();
         }
 
         private void PXRootPanel_ControlRemoved(object sender, ControlEventArgs e)
