@@ -267,7 +267,7 @@ namespace FormBuilder
                 if (ctrl != null)
                 {
                     outer = ctrl.Size + diff;
-                    (ctrl as PXQuestionPanel).Size = new Size(((outer.Width + (diff.Width > 0 ? 6 : 0)) / 12) * 12, (((outer.Height + (diff.Height > 0 ? 6 : 0)) / 12) * 12));
+                    (ctrl as PXQuestionPanel).Size = new Size(((outer.Width + (diff.Width > 0 ? 6 : 0)) / Utils.SnapUnit) * Utils.SnapUnit, (((outer.Height + (diff.Height > 0 ? 6 : 0)) / Utils.SnapUnit) * Utils.SnapUnit));
                 }
             }
 

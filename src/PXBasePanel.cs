@@ -378,8 +378,8 @@ namespace FormBuilder
                     if (Resizing == true)
                     {
                         Size size = new Size(
-                                            Truncate(Size.Width, 12),
-                                            Truncate(Size.Height, 12));
+                                            Truncate(Size.Width, Utils.SnapUnit),
+                                            Truncate(Size.Height, Utils.SnapUnit));
 
                         Size = size;
 
@@ -387,12 +387,12 @@ namespace FormBuilder
 
                         if (_direction.W)
                         {
-                            pt.X = Truncate(Location.X, 12);
+                            pt.X = Truncate(Location.X, Utils.SnapUnit);
                         }
 
                         if (_direction.N)
                         {
-                            pt.Y = Truncate(Location.Y, 12);
+                            pt.Y = Truncate(Location.Y, Utils.SnapUnit);
                         }
 
                         Location = pt;
@@ -403,8 +403,8 @@ namespace FormBuilder
                     if (Moving == true)
                     {
                         Point location = new Point(
-                                            Truncate(Location.X, 12),
-                                            Truncate(Location.Y, 12));
+                                            Truncate(Location.X, Utils.SnapUnit),
+                                            Truncate(Location.Y, Utils.SnapUnit));
 
                         if (Overlap(location) == false)
                         {

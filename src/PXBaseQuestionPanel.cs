@@ -74,7 +74,7 @@ namespace FormBuilder
             bool ret = false;
 
             Point p = this.Location;
-            p.Y = Truncate(p.Y, 12);
+            p.Y = Truncate(p.Y, Utils.SnapUnit);
 
             Control parent = this.Parent;
 
@@ -83,7 +83,7 @@ namespace FormBuilder
 
         public override void PXMouseUp(object sender, MouseEventArgs e)
         {
-            Point location = new Point(Truncate(this.Location.X, 12), Truncate(this.Location.Y, 12));
+            Point location = new Point(Truncate(this.Location.X, Utils.SnapUnit), Truncate(this.Location.Y, Utils.SnapUnit));
             if (!Overlap(location))
             {
                 if (this.Moving)

@@ -293,7 +293,7 @@ namespace FormBuilder {
 
     private void formRootPanel_MouseDown(object sender, MouseEventArgs e) 
     {
-      _mouseDownPoint = new Point((int)Math.Truncate((e.Location.X / 12d) + 0.5) * 12, (int)Math.Truncate((e.Location.Y / 12d) + 0.5) * 12);
+      _mouseDownPoint = new Point((int)Math.Truncate((e.Location.X / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit, (int)Math.Truncate((e.Location.Y / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit);
       _mouseHold = true;
     }
 
@@ -359,7 +359,7 @@ namespace FormBuilder {
           if (ctrl != null)
             formRootPanel.Controls.IndexOf(ctrl);
 
-          Point loc = new Point((int)Math.Truncate((mouseLocation.X / 12d) + 0.5) * 12, (int)Math.Truncate((mouseLocation.Y / 12d) + 0.5) * 12);
+          Point loc = new Point((int)Math.Truncate((mouseLocation.X / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit, (int)Math.Truncate((mouseLocation.Y / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit);
           panel.Location = loc;
 
           formRootPanel.Controls.Add((Control)panel);
@@ -369,13 +369,13 @@ namespace FormBuilder {
             qPanel.AnswerType = type.AnswerPanelType;
         qPanel.Size =
           new Size(
-            (int)Math.Truncate((double)panel.Width / 12 + .5) * 12,
-            (int)Math.Truncate((double)panel.Height / 12 + .5) * 12);
+            (int)Math.Truncate((double)panel.Width / Utils.SnapUnit + .5) * Utils.SnapUnit,
+            (int)Math.Truncate((double)panel.Height / Utils.SnapUnit + .5) * Utils.SnapUnit);
             qPanel.AddOneAnswer();
           }
         }
         else {
-          Point loc = new Point((int)Math.Truncate((mouseLocation.X / 12d) + 0.5) * 12, (int)Math.Truncate((mouseLocation.Y / 12d) + 0.5) * 12);
+          Point loc = new Point((int)Math.Truncate((mouseLocation.X / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit, (int)Math.Truncate((mouseLocation.Y / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit);
           if (type.Type.Equals(typeof(PXPageBreak)))
             loc.X = 0;
           panel.Location = loc;
@@ -407,8 +407,8 @@ namespace FormBuilder {
     panel.Width = Math.Max(panel.Size.Width, Math.Abs(_mouseDownPoint.X - mousePos.X));
     panel.Height = Math.Max(panel.Size.Height, Math.Abs(_mouseDownPoint.Y - mousePos.Y));
 
-    panel.Size = new Size((int)Math.Truncate((double)panel.Width / 12 + .5) * 12,
-                          (int)Math.Truncate((double)panel.Height / 12 + .5) * 12);
+    panel.Size = new Size((int)Math.Truncate((double)panel.Width / Utils.SnapUnit + .5) * Utils.SnapUnit,
+                          (int)Math.Truncate((double)panel.Height / Utils.SnapUnit + .5) * Utils.SnapUnit);
 
     if (panel.Right > formRootPanel.Width) {
             Point thisLocation = panel.Location;
@@ -458,10 +458,10 @@ namespace FormBuilder {
 
         if (panel != null && !type.Type.Equals(typeof(PXPageBreak))) {
           // Panel size must be in grid units as well
-          panel.Size = new Size((int)Math.Truncate((double)panel.Width / 12 + .5) 
-                              * 12,
-                                (int)Math.Truncate((double)panel.Height / 12 + .5) 
-                              * 12);
+          panel.Size = new Size((int)Math.Truncate((double)panel.Width / Utils.SnapUnit + .5)
+                              * Utils.SnapUnit,
+                                (int)Math.Truncate((double)panel.Height / Utils.SnapUnit + .5)
+                              * Utils.SnapUnit);
 
           if (panel.Right > formRootPanel.Width) {
             Point thisLocation = panel.Location;

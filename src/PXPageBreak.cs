@@ -56,7 +56,7 @@ namespace FormBuilder
         public override void PXMouseUp(object sender, MouseEventArgs e)
         {
             Point newLocation = this.Location;
-            newLocation.Y = Truncate(this.Location.Y, 12);
+            newLocation.Y = Truncate(this.Location.Y, Utils.SnapUnit);
             bool movingDown;
             bool movingUp;
             if (Overlap(newLocation))
@@ -155,7 +155,7 @@ namespace FormBuilder
         {
             bool overlapping = false;
             var snapLocation = this.Location;
-            snapLocation.Y = Truncate(snapLocation.Y, 12);
+            snapLocation.Y = Truncate(snapLocation.Y, Utils.SnapUnit);
 
             //going down or moving up
             bool movingDown = snapLocation.Y > oldLocation.Y;

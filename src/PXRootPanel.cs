@@ -255,8 +255,8 @@ namespace FormBuilder
                 if (setToCursorLocation)
                 {
                     Point clientPoint = this.PointToClient(this._pasteLocation);
-                    Point offsetPoint = new Point((int)(System.Math.Truncate(clientPoint.X / 12d + 0.5))*12,
-                        (int)(System.Math.Truncate(clientPoint.Y / 12d + 0.5))*12);
+                    Point offsetPoint = new Point((int)(System.Math.Truncate(clientPoint.X / (double)Utils.SnapUnit + 0.5))*Utils.SnapUnit,
+                        (int)(System.Math.Truncate(clientPoint.Y / (double)Utils.SnapUnit + 0.5))*Utils.SnapUnit);
                     if (newControl.Width + offsetPoint.X > this.Width - 1)
                     {
                         offsetPoint.X = this.Width - 1 - newControl.Width;
