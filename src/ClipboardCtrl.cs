@@ -64,10 +64,10 @@ namespace FormBuilder
 		public ClipboardCtrl(Control ctrl)
 		{
 			this.type = ctrl.GetType();
-            XmlSerializer serializedBlock = new XmlSerializer(ctrl.GetType());
+            XmlSerializer serializer = new XmlSerializer(ctrl.GetType());
 			StringBuilder serializedStringBuilder = new StringBuilder();
 			StringWriterWithEncoding sw = new StringWriterWithEncoding( serializedStringBuilder, System.Text.Encoding.UTF8 );	
-			serializedBlock.Serialize( sw, ctrl);
+			serializer.Serialize( sw, ctrl);
 			this.serializedCtrl = serializedStringBuilder.ToString();
 		}
 
@@ -77,13 +77,12 @@ namespace FormBuilder
 			Control result = null;
 			if ( this.serializedCtrl != null)
 			{
-				XmlSerializer sbBlock = new XmlSerializer( this.type);
+				XmlSerializer serializer = new XmlSerializer( this.type);
 				byte[] buf =  System.Text.Encoding.UTF8.GetBytes( this.serializedCtrl);
 				System.IO.MemoryStream stream  = new System.IO.MemoryStream( buf);
 				System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader( stream);
 				reader.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
-				object obj = sbBlock.Deserialize( reader);
-				result = (Control)Convert.ChangeType(obj, this.type);
+				result = (Control)serializer.Deserialize( reader);
 			}
 			return result;
 		}

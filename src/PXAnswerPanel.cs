@@ -340,9 +340,7 @@ namespace FormBuilder
             {
                 _answerControlsList.Clear();
             }
-            PXBaseControl[] tmpCtrlList =
-                Controls.OfType<PXBaseControl>().Cast<PXBaseControl>().OrderBy(c => c.Location.X).ThenBy(c => c.Location.Y).ToArray();
-            _answerControlsList.AddRange(tmpCtrlList);
+            _answerControlsList.AddRange(Controls.OfType<PXBaseControl>().OrderBy(c => c.Location.X).ThenBy(c => c.Location.Y));
         }
         /// <summary>
         /// Removes answer controls from the panel.
@@ -379,7 +377,7 @@ namespace FormBuilder
                     }
                     if (!foundSetting)
                     {
-                        PXRadioButton selectedRb = Controls.OfType<PXRadioButton>().Cast<PXRadioButton>().OrderBy(pxrb => pxrb.Location.Y).ThenBy(pxrb => pxrb.Location.X).FirstOrDefault();
+                        PXRadioButton selectedRb = Controls.OfType<PXRadioButton>().OrderBy(pxrb => pxrb.Location.Y).ThenBy(pxrb => pxrb.Location.X).FirstOrDefault();
                         if (selectedRb != null)
                         {
                             selectedRb.Checked = true;

@@ -221,7 +221,6 @@ namespace FormBuilder
 
         public bool ShouldSerializeSize()
         {
-            Size defSize = this.Size;
             return true;
         }
         #endregion

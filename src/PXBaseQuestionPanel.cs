@@ -70,15 +70,8 @@ namespace FormBuilder
         }
 
         protected override bool Overlap(Point location)
-        {            
-            bool ret = false;
-
-            Point p = this.Location;
-            p.Y = Truncate(p.Y, Utils.SnapUnit);
-
-            Control parent = this.Parent;
-
-            return ret;
+        {
+            return false;
         }
 
         public override void PXMouseUp(object sender, MouseEventArgs e)

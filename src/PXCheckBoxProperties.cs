@@ -87,14 +87,10 @@ namespace FormBuilder
         {
             get
             {
-                XRect rect;
+                XPoint pt = this.Rectangle.Location;
 
-                XRect rectt = this.Rectangle;
-                XPoint pt = rectt.Location;
-
-                rect = new XRect(pt.X + imageSize, this.Rectangle.Location.Y,
+                return new XRect(pt.X + imageSize, this.Rectangle.Location.Y,
                                  this.Rectangle.Size.Width - imageSize, this.Rectangle.Size.Height);
-                return rect;
             }
         }
         #endregion

@@ -83,7 +83,7 @@ namespace FormBuilder
 				if (_dateControl != null && this.Controls.Contains(_dateControl))
 					this.Controls.Remove(_dateControl);
 
-				_dateControl = e.Control as PXDateControl;
+				_dateControl = c;
 			}
 
 			// Make sure in correct place

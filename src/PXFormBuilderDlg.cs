@@ -334,8 +334,6 @@ namespace FormBuilder {
       PXBasePanel panel = null;
       try {
 
-        Control ctrl = null;
-
         if (type.Type.Equals(typeof(PXQuestionPanel))) {
           panel = (PXBasePanel) Activator.CreateInstance(type.Type, type.AnswerPanelType);
         } else {
@@ -350,22 +348,18 @@ namespace FormBuilder {
 
         formRootPanel.SuspendLayout();
         if (type.Type.Equals(typeof(PXQuestionPanel)) || type.Type.Equals(typeof(PXTitlePanel))) {
-          PXBaseQuestionPanel questionPanel = (PXBaseQuestionPanel) (object) panel;
+          PXBaseQuestionPanel questionPanel = (PXBaseQuestionPanel)panel;
 
           questionPanel.QPDrop += new QPDropEventHandler(formRootPanel.PXRootPanel_MouseUp);
           questionPanel.QPMove += new QPMoveEventHandler(formRootPanel.PXRootPanel_MouseMove);
 
-          ctrl = formRootPanel.GetChildAtPoint(mouseLocation);
-          if (ctrl != null)
-            formRootPanel.Controls.IndexOf(ctrl);
-
           Point loc = new Point((int)Math.Truncate((mouseLocation.X / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit, (int)Math.Truncate((mouseLocation.Y / (double)Utils.SnapUnit) + 0.5) * Utils.SnapUnit);
           panel.Location = loc;
 
-          formRootPanel.Controls.Add((Control)panel);
+          formRootPanel.Controls.Add(panel);
 
           if (type.Type.Equals(typeof(PXQuestionPanel))) {
-            PXQuestionPanel qPanel = (PXQuestionPanel) (object) panel;
+            PXQuestionPanel qPanel = (PXQuestionPanel)panel;
             qPanel.AnswerType = type.AnswerPanelType;
         qPanel.Size =
           new Size(

@@ -153,7 +153,7 @@ namespace FormBuilder
 
             // Written before the event is set, so a closing handler released by Set sees the new
             // baseline. The button is turned back on here because saveXml_Click turned it off.
-            _savedAnswers = (_surveyForm.GetAnswers());
+            _savedAnswers = _surveyForm.GetAnswers();
 
             saveXml.Enabled = true;
             _saveAnswersManualResetEvent.Set();

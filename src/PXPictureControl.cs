@@ -38,7 +38,7 @@ namespace FormBuilder
         }
         public bool ShouldSerializeImage()
         {          
-            return ((PictureBox)(this.ChildControl)).Image == null ? false : true;
+            return ((PictureBox)(this.ChildControl)).Image != null;
         }
         public PictureBoxSizeMode SizeMode
         {

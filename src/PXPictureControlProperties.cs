@@ -61,16 +61,16 @@ namespace FormBuilder
                 System.Drawing.Image img =
                     System.Drawing.Image.FromStream(new MemoryStream(Convert.FromBase64String(prop.Value)));
 
-                double wRatio = (double)this.Rectangle.Width / img.Size.Width;
-                double hRatio = (double)this.Rectangle.Height / img.Size.Height;
+                double wRatio = this.Rectangle.Width / img.Size.Width;
+                double hRatio = this.Rectangle.Height / img.Size.Height;
                 double minRatio = Math.Min(wRatio, hRatio);
                 int wDown = (int)(img.Size.Width * minRatio);
                 int hDown = (int)(img.Size.Height * minRatio);
 
                 System.Drawing.Bitmap bmpDown = new System.Drawing.Bitmap(wDown, hDown);
-                System.Drawing.Graphics IMGD = System.Drawing.Graphics.FromImage(bmpDown);
-                IMGD.DrawImage(img, 0, 0, wDown, hDown);
-                IMGD.Dispose();
+                System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bmpDown);
+                graphics.DrawImage(img, 0, 0, wDown, hDown);
+                graphics.Dispose();
                 img.Dispose();
 
                 this.Image = PdfGdi.FromGdiPlusImage(bmpDown);

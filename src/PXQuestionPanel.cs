@@ -665,7 +665,7 @@ namespace FormBuilder
         {
             if (answerPanel != null)
             {
-                List<PXBaseControl> results = answerPanel.Controls.OfType<PXBaseControl>().Cast<PXBaseControl>().OrderBy(bc => bc.Location.Y).ThenBy(bc => bc.Location.X).ToList();
+                List<PXBaseControl> results = answerPanel.Controls.OfType<PXBaseControl>().OrderBy(bc => bc.Location.Y).ThenBy(bc => bc.Location.X).ToList();
                 
                 foreach (PXBaseControl ctrl in results)
                 {

@@ -31,8 +31,7 @@ namespace FormBuilder
         /// <returns></returns>
         public override bool SetProperties(double conversionRatio, XElement propElement, XPoint locOffset, int pageOffset)
         {
-            bool res = base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
-            return res;
+            return base.SetProperties(conversionRatio, propElement, locOffset, pageOffset);
         }
         #endregion
     }

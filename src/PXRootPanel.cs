@@ -136,9 +136,9 @@ namespace FormBuilder
             this.ControlRemoved += new System.Windows.Forms.ControlEventHandler(this.PXRootPanel_ControlRemoved);
 
             this.Grid.CellSize = new System.Drawing.Size(24, 24);
-            this.Grid.HCells = (int)31;
+            this.Grid.HCells = 31;
             this.Grid.Origin = new System.Drawing.Point(0, 0);
-            this.Grid.VCells = (int)40;
+            this.Grid.VCells = 40;
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
 
             // C+P Context Menu creation
@@ -510,7 +510,7 @@ namespace FormBuilder
         void IXmlSerializable.ReadXml(XmlReader reader)
         {
             reader.MoveToAttribute("ID");
-            _ID = Convert.ToString(reader.Value);
+            _ID = reader.Value;
             this._serialize.ReadXml(reader);
 
             _newControls.Clear();
@@ -519,7 +519,7 @@ namespace FormBuilder
 
         void IXmlSerializable.WriteXml(XmlWriter writer)
         {
-            writer.WriteAttributeString("ID", Convert.ToString(_ID));
+            writer.WriteAttributeString("ID", _ID);
             _serialize.WriteXml(writer);
         }
     }

@@ -340,8 +340,7 @@ namespace FormBuilder
 		{
 			using (MemoryStream mStream = new MemoryStream(bytes))
 			{
-				Image image = Image.FromStream(mStream);
-				return image;
+				return Image.FromStream(mStream);
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace FormBuilder
         #region Implicit Conversion
         public static implicit operator TextBox(PXTitlePanel pxTitlePanel)
         {
-            return (TextBox)pxTitlePanel._pxTextBox; 
+            return pxTitlePanel._pxTextBox;
         }
         #endregion
     }

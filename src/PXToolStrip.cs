@@ -396,10 +396,6 @@ namespace FormBuilder
                 tscb.SelectedIndexChanged += new EventHandler(PXToolStrip_ActionCodeChanged);
                 ChildControl.Items.Add(tscb);
             }
-
-            pd = sow.GetProperties().Find("MaxLength", true);
-
-            pd = sow.GetProperties().Find("BorderStyle", true);
         }
         private void pin_Click(object sender, EventArgs e)
         {

@@ -72,7 +72,7 @@ namespace FormBuilder
                     switch (xReader.NodeType)
                     {
                         case XmlNodeType.Element:
-                            XmlReader XmlReader2 = xReader.ReadSubtree();
+                            XmlReader controlReader = xReader.ReadSubtree();
 
                             xReader.MoveToAttribute(0);
                             type = xReader.Value;
@@ -85,7 +85,7 @@ namespace FormBuilder
                             xReader.MoveToAttribute(3);
                             if(xReader.Value != "")
                                 id = Convert.ToInt32(xReader.Value);
-                            Control c = XmlToControl(type, XmlReader2, id);
+                            Control c = XmlToControl(type, controlReader, id);
                             control.Controls.Add(c);
                             control.Controls.SetChildIndex(c, zOrder);
                             break;
@@ -146,16 +146,14 @@ namespace FormBuilder
                             {
                                 ObjectToXml(writer, value);
                             }
-                            catch(Exception def)
+                            catch(Exception)
                             {
-                                def.ToString();
                             }
                         }
                         writer.WriteEndElement();
                     }
-                    catch(Exception e)
+                    catch(Exception)
                     {
-                        e.ToString();
                     }
                 }
             }
@@ -255,7 +253,6 @@ namespace FormBuilder
         {
             string elementType = "";
             string assemblyType = "";
-            object returnValue = null;
             Type type = null;
             if (!element.IsEmpty)
             {
@@ -269,13 +266,11 @@ namespace FormBuilder
                 {
                     if (type.IsPrimitive)
                     {
-                        returnValue = Convert.ChangeType(element.InnerText, type, CultureInfo.InvariantCulture);
-                        return returnValue;
+                        return Convert.ChangeType(element.InnerText, type, CultureInfo.InvariantCulture);
                     }
                     if (type.FullName == "System.String")
                     {
-                        returnValue = Convert.ChangeType(element.InnerText, type);
-                        return returnValue;
+                        return Convert.ChangeType(element.InnerText, type);
                     }
                     // Color
                     if (elementType == "System.Drawing.Color")
@@ -284,8 +279,7 @@ namespace FormBuilder
                         int R = Convert.ToInt32(element.ChildNodes[1].InnerXml);
                         int G = Convert.ToInt32(element.ChildNodes[2].InnerXml);
                         int B = Convert.ToInt32(element.ChildNodes[3].InnerXml);
-                        returnValue = Color.FromArgb(A, R, G, B);
-                        return returnValue;
+                        return Color.FromArgb(A, R, G, B);
                     }
                     // Bitmap
                     if (elementType == "System.Drawing.Bitmap")
@@ -293,8 +287,7 @@ namespace FormBuilder
                         string base64 = element.InnerText;
                         byte[] buffer = Convert.FromBase64String(base64);
                         Bitmap image = new Bitmap(new MemoryStream(buffer));
-                        returnValue = image;
-                        return returnValue;
+                        return image;
                     }
                     // Font 
                     if (elementType == "System.Drawing.Font")
@@ -308,7 +301,7 @@ namespace FormBuilder
                         FontStyle fontStyle = FontStyle.Regular;
                         if (element.ChildNodes.Count >= 6)
                         {
-                            name = Convert.ToString(element.ChildNodes[0].InnerXml);
+                            name = element.ChildNodes[0].InnerXml;
                             size = Convert.ToSingle(element.ChildNodes[1].InnerXml, CultureInfo.InvariantCulture);
                             bold = Convert.ToBoolean(element.ChildNodes[2].InnerXml);
                             italic = Convert.ToBoolean(element.ChildNodes[3].InnerXml);
@@ -324,16 +317,14 @@ namespace FormBuilder
                         if (underline)
                             fontStyle |= FontStyle.Underline;
 
-                        returnValue = new Font(name, size, fontStyle);
-                        return returnValue;
+                        return new Font(name, size, fontStyle);
                     }
                     // Enum
                     if (type.IsEnum)
                     {
-                        returnValue = Enum.Parse(type, element.InnerText);
-                        return returnValue;
+                        return Enum.Parse(type, element.InnerText);
                     }
-                    // Objekt
+                    // Object
                     if (type.IsClass || type.IsAnsiClass)
                     {
                         object obj = null;
@@ -360,12 +351,11 @@ namespace FormBuilder
                                 }
                             }
                         }
-                        returnValue = obj;
-                        return returnValue;
+                        return obj;
                     }
                 }
             }
-            return returnValue;
+            return null;
         }
         private Control XmlToControl(XmlElement element, Control parent, out int index)
         {
