@@ -129,13 +129,13 @@ namespace FormBuilder
             }
         }
 
-        private System.Windows.Forms.Control __childControl;
+        private System.Windows.Forms.Control _childControl;
         public System.Windows.Forms.Control ChildControl
         {
-            get { return __childControl; }
+            get { return _childControl; }
             set
             {
-                __childControl = value;
+                _childControl = value;
                 _serialize = new SerializationHelper(value);
             }
         }

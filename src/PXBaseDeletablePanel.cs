@@ -113,34 +113,33 @@ namespace FormBuilder
         {
             if (this.Parent != null && this.Parent.Parent != null)
             {
-                // f1 and f2 are the grandparent's client corners and f3 the parent's bottom-right,
-                // all in screen coordinates; each test below uses a 24-pixel band from one of
-                // them.
-                Point f1 = this.Parent.Parent.PointToScreen(new Point(this.Parent.Parent.ClientRectangle.Left, this.Parent.Parent.ClientRectangle.Top));
-                Point f2 = this.Parent.Parent.PointToScreen(new Point(this.Parent.Parent.ClientRectangle.Right, this.Parent.Parent.ClientRectangle.Bottom));
-                Point f3 = this.Parent.PointToScreen(new Point(this.Parent.Width, this.Parent.Height));
+                // The grandparent's client corners and the parent's bottom-right, all in screen
+                // coordinates; each test below uses a 24-pixel band from one of them.
+                Point viewTopLeft = this.Parent.Parent.PointToScreen(new Point(this.Parent.Parent.ClientRectangle.Left, this.Parent.Parent.ClientRectangle.Top));
+                Point viewBottomRight = this.Parent.Parent.PointToScreen(new Point(this.Parent.Parent.ClientRectangle.Right, this.Parent.Parent.ClientRectangle.Bottom));
+                Point parentBottomRight = this.Parent.PointToScreen(new Point(this.Parent.Width, this.Parent.Height));
 
-                bool bar1 = (Control.MousePosition.Y > f3.Y - 24);
+                bool nearParentBottom = (Control.MousePosition.Y > parentBottomRight.Y - 24);
 
                 // With the pointer near the parent's bottom, the parent grows by 24 pixels so the
                 // drag can continue downward.
-                if (bar1)
+                if (nearParentBottom)
                     this.Parent.Height += 24;
 
-                bool bar2 = Control.MousePosition.Y < f1.Y + 24;
-                if (bar2)
+                bool nearViewTop = Control.MousePosition.Y < viewTopLeft.Y + 24;
+                if (nearViewTop)
                 {
-                    ScrollableControl barControl = this.Parent.Parent as ScrollableControl;
-                    if (barControl != null)
-                        barControl.AutoScrollPosition = new Point(-barControl.AutoScrollPosition.X, -barControl.AutoScrollPosition.Y - 24);
+                    ScrollableControl view = this.Parent.Parent as ScrollableControl;
+                    if (view != null)
+                        view.AutoScrollPosition = new Point(-view.AutoScrollPosition.X, -view.AutoScrollPosition.Y - 24);
                 }
 
-                bool bar3 = Control.MousePosition.Y > f2.Y - 24;
-                if (bar3)
+                bool nearViewBottom = Control.MousePosition.Y > viewBottomRight.Y - 24;
+                if (nearViewBottom)
                 {
-                    ScrollableControl barControl = this.Parent.Parent as ScrollableControl;
-                    if (barControl != null)
-                        barControl.AutoScrollPosition = new Point(-barControl.AutoScrollPosition.X, -barControl.AutoScrollPosition.Y + 24);
+                    ScrollableControl view = this.Parent.Parent as ScrollableControl;
+                    if (view != null)
+                        view.AutoScrollPosition = new Point(-view.AutoScrollPosition.X, -view.AutoScrollPosition.Y + 24);
                 }
             }
         }

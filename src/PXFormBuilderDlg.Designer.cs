@@ -135,7 +135,7 @@ namespace FormBuilder {
       resources.ApplyResources(this.saveMainToolStripButton, "saveMainToolStripButton");
       this.saveMainToolStripButton.Name = "saveMainToolStripButton";
       this.saveMainToolStripButton.Tag = "save";
-      this.saveMainToolStripButton.Click += new System.EventHandler(this.toolStripButton_Click);
+      this.saveMainToolStripButton.Click += new System.EventHandler(this.saveMainToolStripButton_Click);
       // 
       // printToPDF
       // 

@@ -191,10 +191,10 @@ namespace FormBuilder {
 			    // regenerate the Form
 			    XmlSerializer formSerializer;
 
-			    byte[] xsltAsBytes = System.Text.Encoding.UTF8.GetBytes(formXmlString);
-			    MemoryStream xsltAsStream = new MemoryStream(xsltAsBytes);
+			    byte[] formAsBytes = System.Text.Encoding.UTF8.GetBytes(formXmlString);
+			    MemoryStream formAsStream = new MemoryStream(formAsBytes);
 
-			    XmlTextReader formReader = new XmlTextReader(xsltAsStream);
+			    XmlTextReader formReader = new XmlTextReader(formAsStream);
 			    formReader.XmlResolver = null;
 			    formSerializer = new XmlSerializer(formRootPanel.GetType());	    
 			    try {
@@ -486,7 +486,7 @@ namespace FormBuilder {
 
     #endregion DRAG AND DROP HANDLERS
 
-    private void toolStripButton_Click(object sender, EventArgs e) {
+    private void saveMainToolStripButton_Click(object sender, EventArgs e) {
       if (saveMainToolStripButton.Enabled) {
         saveMainToolStripButton.Enabled = false;
         mainToolStrip.Update();
@@ -726,8 +726,8 @@ namespace FormBuilder {
     }
 
     private bool GetUnsavedChanges(string lastSavedForm) {
-      string fileXML = "";
-      string currentFormXML = "";
+      string currentFormText = "";
+      string savedFormText = "";
       designTabPage.Refresh();
       string newXMLString = SerializeForm().Trim();
       XmlDocument newDoc = new XmlDocument();
@@ -735,10 +735,10 @@ namespace FormBuilder {
       XmlDocument savedDoc = new XmlDocument();
       savedDoc.LoadXml(RemoveTabIndexes(lastSavedForm));
 
-      fileXML = newDoc.InnerText.Trim();
-      currentFormXML = savedDoc.InnerText.Trim();
+      currentFormText = newDoc.InnerText.Trim();
+      savedFormText = savedDoc.InnerText.Trim();
 
-      return !fileXML.Equals(currentFormXML, StringComparison.OrdinalIgnoreCase);
+      return !currentFormText.Equals(savedFormText, StringComparison.OrdinalIgnoreCase);
       
     }
 
@@ -765,9 +765,9 @@ namespace FormBuilder {
           try {
             WaitForExecutingThreads();
             tabControl.SelectedTab.Controls.Clear();
-            string currrentForm = SerializeForm();
+            string currentForm = SerializeForm();
             
-            PXFormDisplayPanel formDisplay = new PXFormDisplayPanel(currrentForm);
+            PXFormDisplayPanel formDisplay = new PXFormDisplayPanel(currentForm);
             
             tabControl.SelectedTab.SuspendLayout();
             formDisplay.Location = new Point(0,0);

@@ -206,9 +206,9 @@ namespace FormBuilder
                 {
 
                     // Blocks the UI thread until every save started so far has set its event.
-                    foreach (ManualResetEvent _saveAnswersManualResetEvent in _resetEvents)
+                    foreach (ManualResetEvent saveEvent in _resetEvents)
                     {
-                        _saveAnswersManualResetEvent.WaitOne();
+                        saveEvent.WaitOne();
                     }
 
                     string answers = _surveyForm.GetAnswers();

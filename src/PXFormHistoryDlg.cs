@@ -140,9 +140,9 @@ namespace FormBuilder
 		/// </summary>
 		private void toolStripButton1_Click(object sender, EventArgs e)
 		{
-			StreamReader myFile = new StreamReader(Resources.TEMPFILE);
-			string formXml = ProtectData.Decrypt(myFile.ReadToEnd(), Resources.TEMPPASS);
-			myFile.Close();
+			StreamReader reader = new StreamReader(Resources.TEMPFILE);
+			string formXml = ProtectData.Decrypt(reader.ReadToEnd(), Resources.TEMPPASS);
+			reader.Close();
 			LoadHistoryForm("", formXml, "1");
 			LoadHistoryForm("", formXml, "2");
 		}

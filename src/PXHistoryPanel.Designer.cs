@@ -53,7 +53,7 @@ namespace FormBuilder
 			resources.ApplyResources(this.printSetupButton, "printSetupButton");
 			this.printSetupButton.Name = "printSetupButton";
 			this.printSetupButton.UseVisualStyleBackColor = true;
-			this.printSetupButton.Click += new System.EventHandler(this.button3_Click);
+			this.printSetupButton.Click += new System.EventHandler(this.printSetupButton_Click);
 			// 
 			// printButton
 			// 
@@ -63,7 +63,7 @@ namespace FormBuilder
 			resources.ApplyResources(this.printButton, "printButton");
 			this.printButton.Name = "printButton";
 			this.printButton.UseVisualStyleBackColor = true;
-			this.printButton.Click += new System.EventHandler(this.button2_Click);
+			this.printButton.Click += new System.EventHandler(this.printButton_Click);
 			// 
 			// printPreviewButton
 			// 
@@ -73,7 +73,7 @@ namespace FormBuilder
 			resources.ApplyResources(this.printPreviewButton, "printPreviewButton");
 			this.printPreviewButton.Name = "printPreviewButton";
 			this.printPreviewButton.UseVisualStyleBackColor = true;
-			this.printPreviewButton.Click += new System.EventHandler(this.button1_Click);
+			this.printPreviewButton.Click += new System.EventHandler(this.printPreviewButton_Click);
 			// 
 			// historyFormsList
 			// 
@@ -81,7 +81,7 @@ namespace FormBuilder
 			this.historyFormsList.FormattingEnabled = true;
 			resources.ApplyResources(this.historyFormsList, "historyFormsList");
 			this.historyFormsList.Name = "historyFormsList";
-			this.historyFormsList.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+			this.historyFormsList.SelectedIndexChanged += new System.EventHandler(this.historyFormsList_SelectedIndexChanged);
 			// 
 			// printToPDF
 			// 

@@ -18,7 +18,7 @@ namespace FormBuilder
 	{
 		private int _screenID;
 		public RequestFormEventHandler RequestForm;
-		#region Porperties
+		#region Properties
 		public Panel FormSurface
 		{
 			get { return formSurface; }
@@ -32,14 +32,14 @@ namespace FormBuilder
 		#endregion
 		private PXPrint _print;
 		private PXFormDisplayPanel _displayPanel;
-		private ToolTip tt;
+		private ToolTip toolTip;
 		public PXHistoryPanel()
 		{
 			InitializeComponent();
-			tt = new ToolTip();
-			tt.SetToolTip(printButton, Resources.toolbar_tttext_print);
-			tt.SetToolTip(printPreviewButton, Resources.toolbar_tttext_print_preview);
-			tt.SetToolTip(printSetupButton, Resources.toolbar_tttext_print_settings);
+			toolTip = new ToolTip();
+			toolTip.SetToolTip(printButton, Resources.toolbar_tttext_print);
+			toolTip.SetToolTip(printPreviewButton, Resources.toolbar_tttext_print_preview);
+			toolTip.SetToolTip(printSetupButton, Resources.toolbar_tttext_print_settings);
 
 			_print = new PXPrint(_displayPanel);
 		}
@@ -110,22 +110,22 @@ namespace FormBuilder
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void printPreviewButton_Click(object sender, EventArgs e)
 		{
 			_print.PrintPreview();
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void printButton_Click(object sender, EventArgs e)
 		{
 			_print.Print();
 		}
 
-		private void button3_Click(object sender, EventArgs e)
+		private void printSetupButton_Click(object sender, EventArgs e)
 		{
 			_print.PrinterSetup();
 		}
 
-		private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+		private void historyFormsList_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// With nothing selected, the request still goes out, carrying an empty form ID.
 			string formID = "";

@@ -275,7 +275,7 @@ namespace FormBuilder
 
 
         #endregion
-        #region ExtenalPrint
+        #region ExternalPrint
 
         #region PrintForm_Handler
         public bool PrintPreview()

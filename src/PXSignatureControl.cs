@@ -196,26 +196,26 @@ namespace FormBuilder
 			_pictureControl.SetPictureButtonVisible = false;
 			// Intentionally have MouseMove call out to the custom defined function below.
 			_pictureControl.MouseMove -= _pictureControl.PXMouseMove;
-			_pictureControl.MouseMove += PXPicturePanel_MouseMove;
+			_pictureControl.MouseMove += PXSignatureControl_MouseMove;
 			// Intentionally have MouseDown call out to the custom defined function below.
 			_pictureControl.MouseDown -= _pictureControl.PXMouseDown;
-			_pictureControl.MouseDown += PXPicturePanel_MouseDown;
+			_pictureControl.MouseDown += PXSignatureControl_MouseDown;
 			// Intentionally have MouseUp call out to the custom defined function below.
 			_pictureControl.MouseUp -= _pictureControl.PXMouseUp;
-			_pictureControl.MouseUp += PXPicturePanel_MouseUp;
+			_pictureControl.MouseUp += PXSignatureControl_MouseUp;
 
 			// Intentionally have MouseMove call out to the custom defined function below.
 			_pictureControl.ChildControl.MouseMove -= _pictureControl.PXMouseMove;
-			_pictureControl.ChildControl.MouseMove += PXPicturePanel_MouseMove;
+			_pictureControl.ChildControl.MouseMove += PXSignatureControl_MouseMove;
 			// Intentionally have MouseDown call out to the custom defined function below.
 			_pictureControl.ChildControl.MouseDown -= _pictureControl.PXMouseDown;
-			_pictureControl.ChildControl.MouseDown += PXPicturePanel_MouseDown;
+			_pictureControl.ChildControl.MouseDown += PXSignatureControl_MouseDown;
 			// Intentionally have MouseUp call out to the custom defined function below.
 			_pictureControl.ChildControl.MouseUp -= _pictureControl.PXMouseUp;
-			_pictureControl.ChildControl.MouseUp += PXPicturePanel_MouseUp;
+			_pictureControl.ChildControl.MouseUp += PXSignatureControl_MouseUp;
 
-			_pictureControl.MouseEnter += PXPicturePanel_MouseEnter;
-			_pictureControl.MouseLeave += PXPicturePanel_MouseLeave;
+			_pictureControl.MouseEnter += PXSignatureControl_MouseEnter;
+			_pictureControl.MouseLeave += PXSignatureControl_MouseLeave;
 		}
 
 		// Setup mouse event mappings for the PXTextBox control.
@@ -223,26 +223,26 @@ namespace FormBuilder
 		{
 			// Intentionally have MouseMove call out to the custom defined function below.
 			_userDefinedText.MouseMove -= _userDefinedText.PXMouseMove;
-			_userDefinedText.MouseMove += PXPicturePanel_MouseMove;
+			_userDefinedText.MouseMove += PXSignatureControl_MouseMove;
 			// Intentionally have MouseDown call out to the custom defined function below.
 			_userDefinedText.MouseDown -= _userDefinedText.PXMouseDown;
-			_userDefinedText.MouseDown += PXPicturePanel_MouseDown;
+			_userDefinedText.MouseDown += PXSignatureControl_MouseDown;
 			// Intentionally have MouseUp call out to the custom defined function below.
 			_userDefinedText.MouseUp -= _userDefinedText.PXMouseUp;
-			_userDefinedText.MouseUp += PXPicturePanel_MouseUp;
+			_userDefinedText.MouseUp += PXSignatureControl_MouseUp;
 
 			// Intentionally have MouseMove call out to the custom defined function below.
 			_userDefinedText.ChildControl.MouseMove -= _userDefinedText.PXMouseMove;
-			_userDefinedText.ChildControl.MouseMove += PXPicturePanel_MouseMove;
+			_userDefinedText.ChildControl.MouseMove += PXSignatureControl_MouseMove;
 			// Intentionally have MouseDown call out to the custom defined function below.
 			_userDefinedText.ChildControl.MouseDown -= _userDefinedText.PXMouseDown;
-			_userDefinedText.ChildControl.MouseDown += PXPicturePanel_MouseDown;
+			_userDefinedText.ChildControl.MouseDown += PXSignatureControl_MouseDown;
 			// Intentionally have MouseUp call out to the custom defined function below.
 			_userDefinedText.ChildControl.MouseUp -= _userDefinedText.PXMouseUp;
-			_userDefinedText.ChildControl.MouseUp += PXPicturePanel_MouseUp;
+			_userDefinedText.ChildControl.MouseUp += PXSignatureControl_MouseUp;
 
-			_userDefinedText.MouseEnter += PXPicturePanel_MouseEnter;
-			_userDefinedText.MouseLeave += PXPicturePanel_MouseLeave;
+			_userDefinedText.MouseEnter += PXSignatureControl_MouseEnter;
+			_userDefinedText.MouseLeave += PXSignatureControl_MouseLeave;
 		}
 
 		private void DrawLine()
@@ -262,36 +262,36 @@ namespace FormBuilder
 		}
 
 		// Mouse enter/leave event callbacks.
-		private void PXPicturePanel_MouseLeave(object sender, EventArgs e)
+		private void PXSignatureControl_MouseLeave(object sender, EventArgs e)
 		{
 			
 		}
-		private void PXPicturePanel_MouseEnter(object sender, EventArgs e)
+		private void PXSignatureControl_MouseEnter(object sender, EventArgs e)
 		{
 
 		}
 
 		// Mouse event callbacks.  This sets mouse event mappings to the main parent panel with correct coordinates.
-		private void PXPicturePanel_MouseMove(object sender, MouseEventArgs e)
+		private void PXSignatureControl_MouseMove(object sender, MouseEventArgs e)
 		{
-			Point Location = ((Control)sender).PointToScreen(e.Location);
-			Location = this.PointToClient(Location);
-			MouseEventArgs NewArgs = new MouseEventArgs(e.Button, e.Clicks, Location.X, Location.Y, e.Delta);
-			base.PXMouseMove(this, NewArgs);
+			Point mouseLocation = ((Control)sender).PointToScreen(e.Location);
+			mouseLocation = this.PointToClient(mouseLocation);
+			MouseEventArgs newMouseEventArgs = new MouseEventArgs(e.Button, e.Clicks, mouseLocation.X, mouseLocation.Y, e.Delta);
+			base.PXMouseMove(this, newMouseEventArgs);
 		}
-		private void PXPicturePanel_MouseDown(object sender, MouseEventArgs e)
+		private void PXSignatureControl_MouseDown(object sender, MouseEventArgs e)
 		{
-			Point Location = ((Control)sender).PointToScreen(e.Location);
-			Location = this.PointToClient(Location);
-			MouseEventArgs NewArgs = new MouseEventArgs(e.Button, e.Clicks, Location.X, Location.Y, e.Delta);
-			base.PXMouseDown(this, NewArgs);
+			Point mouseLocation = ((Control)sender).PointToScreen(e.Location);
+			mouseLocation = this.PointToClient(mouseLocation);
+			MouseEventArgs newMouseEventArgs = new MouseEventArgs(e.Button, e.Clicks, mouseLocation.X, mouseLocation.Y, e.Delta);
+			base.PXMouseDown(this, newMouseEventArgs);
 		}
-		private void PXPicturePanel_MouseUp(object sender, MouseEventArgs e)
+		private void PXSignatureControl_MouseUp(object sender, MouseEventArgs e)
 		{
-			Point Location = ((Control)sender).PointToScreen(e.Location);
-			Location = this.PointToClient(Location);
-			MouseEventArgs NewArgs = new MouseEventArgs(e.Button, e.Clicks, Location.X, Location.Y, e.Delta);
-			base.PXMouseUp(this, NewArgs);
+			Point mouseLocation = ((Control)sender).PointToScreen(e.Location);
+			mouseLocation = this.PointToClient(mouseLocation);
+			MouseEventArgs newMouseEventArgs = new MouseEventArgs(e.Button, e.Clicks, mouseLocation.X, mouseLocation.Y, e.Delta);
+			base.PXMouseUp(this, newMouseEventArgs);
 		}
 		#endregion
 		#region methods
@@ -306,8 +306,8 @@ namespace FormBuilder
 				if (_sigBase64 == String.Empty)
 				{
 					Bitmap img = (Bitmap)_pictureControl.Image;
-					System.ComponentModel.TypeConverter cc = System.ComponentModel.TypeDescriptor.GetConverter(img.GetType());
-					byte[] imageAsByteArray = (byte[])cc.ConvertTo(img, typeof(byte[]));
+					System.ComponentModel.TypeConverter converter = System.ComponentModel.TypeDescriptor.GetConverter(img.GetType());
+					byte[] imageAsByteArray = (byte[])converter.ConvertTo(img, typeof(byte[]));
 					_sigBase64 = Convert.ToBase64String(imageAsByteArray);
 				}
 				return _sigBase64;

@@ -58,7 +58,7 @@ namespace FormBuilder
 			this.propertyGrid.Name = "propertyGrid";
 			this.propertyGrid.Size = new System.Drawing.Size(225, 483);
 			this.propertyGrid.TabIndex = 1;
-			this.propertyGrid.SelectedObjectsChanged += new System.EventHandler(this.propertyGrid1_SelectedObjectsChanged);
+			this.propertyGrid.SelectedObjectsChanged += new System.EventHandler(this.propertyGrid_SelectedObjectsChanged);
 			// 
 			// PropertyWindow
 			// 

@@ -54,7 +54,7 @@ namespace FormBuilder
 			propertyGrid.SelectedObject = wrappedObject;
 		}
 		
-		private void propertyGrid1_SelectedObjectsChanged(object sender, EventArgs e)
+		private void propertyGrid_SelectedObjectsChanged(object sender, EventArgs e)
 		{
 			controlsList.Items.Clear();
 			object[] items = propertyGrid.SelectedObjects;

@@ -36,7 +36,7 @@ namespace FormBuilder
             _caption = caption;
             _iconIndex = iconIndex;
             _type = type;
-            _tt = toolTipText;
+            _toolTipText = toolTipText;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace FormBuilder
         /// Backs ToolBoxItemToolTip. Groups never set it in their constructor, so it stays null
         /// unless assigned.
         /// </summary>
-        protected string _tt;
+        protected string _toolTipText;
 
         /// <summary>
         ///  The top value of the toolbox item
@@ -44,6 +44,6 @@ namespace FormBuilder
         }
 
         public bool Selected { get { return _selected; } set { _selected = value; } }
-        public string ToolBoxItemToolTip { get { return _tt; } set { _tt = value; } }
+        public string ToolBoxItemToolTip { get { return _toolTipText; } set { _toolTipText = value; } }
     }
 }

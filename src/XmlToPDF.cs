@@ -91,9 +91,9 @@ namespace FormBuilder
                     XGraphicsState state = gfx.Save();
               
                     // Setup the area to be highlighted
-                    XRect backgroudRect = new XRect(0, 0, (double)page.Width, (double)page.Height);
+                    XRect backgroundRect = new XRect(0, 0, (double)page.Width, (double)page.Height);
                     XSolidBrush brush = new XSolidBrush(background);
-                    gfx.DrawRectangle(brush, backgroudRect);
+                    gfx.DrawRectangle(brush, backgroundRect);
 
                     // Restore
                     gfx.Restore(state);
